@@ -1,0 +1,58 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ForceView.Tests
+{
+    /// <summary>
+    /// Runs ForceView's own start (Program.Main) on an STA thread, as the program does, and lets a
+    /// test wait for a state of its windows and act on them on that thread.
+    /// </summary>
+    public static class Ui
+    {
+        private static Thread _thread;
+
+        /// <summary>Starts Program.Main once and waits until the main window is shown.</summary>
+        public static MainForm Start(params string[] args)
+        {
+            if (_thread == null)
+            {
+                _thread = new Thread(() => Program.Main(args));
+                _thread.SetApartmentState(ApartmentState.STA);
+                _thread.IsBackground = true;
+                _thread.Start();
+            }
+            WaitFor(() => Program.MdiParent != null && Program.MdiParent.IsHandleCreated && Program.MdiParent.Visible);
+            return Program.MdiParent;
+        }
+
+        /// <summary>Runs the action on the program's UI thread.</summary>
+        public static T Run<T>(Func<T> action)
+        {
+            return (T)Program.MdiParent.Invoke(action);
+        }
+
+        public static void Run(Action action)
+        {
+            Program.MdiParent.Invoke(action);
+        }
+
+        /// <summary>Waits up to the timeout for the condition, which is tested on the UI thread once the main window exists.</summary>
+        public static void WaitFor(Func<bool> condition, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < end)
+            {
+                Form main = Program.MdiParent;
+                bool ok = main != null && main.IsHandleCreated ? (bool)main.Invoke(condition) : condition();
+                if (ok)
+                    return;
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException("The program did not reach the awaited state.");
+        }
+    }
+}
