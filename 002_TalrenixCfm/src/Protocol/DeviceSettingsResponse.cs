@@ -1,7 +1,3 @@
-using Talrenix.Cfm.Utils;
-using Talrenix.Utils;
-using Talrenix.Utils.WmDll;
-
 namespace Talrenix.Cfm.Protocol
 {
     public class DeviceSettingsResponse : TextResponse
