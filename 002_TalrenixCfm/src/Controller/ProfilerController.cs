@@ -4,8 +4,8 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Talrenix.DataAcquisition.Controls;
 using Talrenix.Imaging;
+using DragEventArgs = System.Windows.Forms.DragEventArgs;
 using Talrenix.Utilities;
 
 using Talrenix.Cfm.Library;

@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using Talrenix.Cfm.Protocol;
 using Talrenix.Imaging;
-using Talrenix.Cfm.Imaging.Designing;
 
 namespace Talrenix.Cfm.Imaging
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using Talrenix.Cfm.Imaging.Designing;
 using System.Drawing.Drawing2D;
 using Talrenix.Imaging;
 

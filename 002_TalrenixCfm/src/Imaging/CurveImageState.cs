@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Talrenix.Cfm.Protocol;
 using Talrenix.Imaging;
 using System.Collections.Generic;
-using Talrenix.Cfm.Imaging.Designing;
 using System.Security.Policy;
 
 namespace Talrenix.Cfm.Imaging

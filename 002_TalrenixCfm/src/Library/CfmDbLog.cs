@@ -90,7 +90,7 @@ namespace Talrenix.Cfm.Library
 				this.DumpToDatabase();
 				if (_cmdinsert != null) _cmdinsert.Dispose();
 				if (_c != null)
-				{ _c.Close(); _c.Dispose(); }
+				{ _c.Close(); _c.Dispose(); _c = null; }
 			}
 		}
 
@@ -110,7 +110,6 @@ namespace Talrenix.Cfm.Library
 				if (!File.Exists(base.Path)) // Create new if need to
 				{
 					SQLiteConnection.CreateFile(base.Path);
-					SQLiteConnection.CompressFile(base.Path);
 				}
 
 				_c = new SQLiteConnection("Synchronous=OFF;Data Source=" + base.Path);

@@ -10,7 +10,6 @@ using Talrenix.Imaging;
 using Talrenix.Cfm.Protocol;
 using DragEventArgs = Talrenix.Imaging.DragEventArgs;
 using Talrenix.Cfm.Controller;
-using Talrenix.Cfm.Driver;
 using Talrenix.Cfm.Imaging;
 
 namespace Talrenix.Cfm.Library
