@@ -1,4 +1,4 @@
-using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,13 +7,14 @@ namespace ForceView.Tests
     public class StartTests
     {
         [Fact]
-        public void MainWindowOpensAfterTheSplash()
+        public void MainWindowOpensAfterTheSplashWithADeviceWindow()
         {
             MainForm main = Ui.Start();
 
             Assert.True(Ui.Run(() => main.IsMdiContainer));
-            Ui.WaitFor(() => Application.OpenForms.Count == 1);
-            Assert.Same(main, Ui.Run(() => Application.OpenForms[0]));
+            Ui.WaitFor(() => !Application.OpenForms.OfType<SplashForm>().Any());
+            Assert.Contains(main, Ui.Run(() => Application.OpenForms.Cast<Form>().ToArray()));
+            Assert.NotEmpty(Ui.Run(() => main.MdiChildren.OfType<DeviceForm>().ToArray()));
         }
     }
 }

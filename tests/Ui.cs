@@ -20,10 +20,19 @@ namespace ForceView.Tests
         {
             if (_thread == null)
             {
+                TestSetup.ConfigurationDir();
                 _thread = new Thread(() => Program.Main(args));
                 _thread.SetApartmentState(ApartmentState.STA);
                 _thread.IsBackground = true;
                 _thread.Start();
+                // Mono cannot finalize open windows when the test domain unloads, so the program closes first.
+                AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+                {
+                    Form main = Program.MdiParent;
+                    if (main != null && main.IsHandleCreated)
+                        main.Invoke((Action)main.Close);
+                    _thread.Join(10000);
+                };
             }
             WaitFor(() => Program.MdiParent != null && Program.MdiParent.IsHandleCreated && Program.MdiParent.Visible);
             return Program.MdiParent;

@@ -1385,7 +1385,7 @@ namespace ForceView
             // 
             // statusStrip
             // 
-            statusStrip.Dock = System.Windows.Forms.DockStyle.None;
+            statusStrip.Dock = System.Windows.Forms.DockStyle.Bottom;
             statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._tsConnectionStatus,
             this._tsStatusLabel});
@@ -1419,7 +1419,7 @@ namespace ForceView
             this._tsLogStatus,
             this.toolStripSeparator2,
             this._tsProfileName});
-            toolStrip2.Location = new System.Drawing.Point(0, 22);
+            toolStrip2.Location = new System.Drawing.Point(0, 0);
             toolStrip2.Name = "toolStrip2";
             toolStrip2.Size = new System.Drawing.Size(796, 25);
             toolStrip2.Stretch = true;
@@ -1499,7 +1499,6 @@ namespace ForceView
             // 
             // _toolStripContainer.BottomToolStripPanel
             // 
-            this._toolStripContainer.BottomToolStripPanel.Controls.Add(statusStrip);
             this._toolStripContainer.BottomToolStripPanel.Controls.Add(toolStrip2);
             // 
             // _toolStripContainer.ContentPanel
@@ -1574,6 +1573,7 @@ namespace ForceView
             this._toolStripMain.Name = "_toolStripMain";
             this._toolStripMain.Size = new System.Drawing.Size(88, 504);
             this._toolStripMain.Stretch = true;
+            this._toolStripMain.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
             this._toolStripMain.TabIndex = 0;
             this._toolStripMain.Visible = false;
             // 
@@ -1688,7 +1688,7 @@ namespace ForceView
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(796, 576);
-            this.Controls.Add(this._toolStripContainer);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] { this._toolStripContainer, statusStrip });
             this.MinimumSize = new System.Drawing.Size(640, 480);
             this.Name = "DeviceForm";
             this.Text = "CFM";
@@ -2389,6 +2389,7 @@ namespace ForceView
                 BeginInvoke((MethodInvoker)(() =>
                 {
                     _toolStripMain.Visible = true;
+                    _toolStripContainer.PerformLayout();
                     foreach (var cc in model.Channels)
                     {
                         cc.EnabledTrends(cc.IsBasicMode, true);

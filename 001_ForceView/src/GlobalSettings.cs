@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Talrenix.Utilities;
 using Talrenix.Cfm.Library;
-using Talrenix.Cfm.Interface;
 
 
 namespace ForceView

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Talrenix.Cfm.Library;
 using Talrenix.Cfm.Protocol;
-using Talrenix.Cfm.Library.CfmFiles;
 using RM = Talrenix.Utilities.ResourceManager;
 
 namespace ForceView

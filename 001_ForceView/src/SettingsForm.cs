@@ -30,13 +30,13 @@ namespace ForceView
         /// throw, and the form cannot be created.
         /// </summary>
         private static readonly Image ImgHelpSignatureCapture 
-            = new Bitmap(Application.StartupPath + "\\Help\\signature_capture.png");
+            = new Bitmap(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "signature_capture.png"));
         
         private static readonly Image ImgHelpSignatureAnalysisHR 
-            = new Bitmap(Application.StartupPath + "\\Help\\signature_analysis_hr.png");
+            = new Bitmap(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "signature_analysis_hr.png"));
         
         private static readonly Image ImgHelpSignatureAnalysisVR 
-            = new Bitmap(Application.StartupPath + "\\Help\\signature_analysis_vr.png");
+            = new Bitmap(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "signature_analysis_vr.png"));
 
         private readonly IList<IController> _settings = new List<IController>();
 
@@ -144,7 +144,6 @@ namespace ForceView
             // every page.
             if (Screen.PrimaryScreen.Bounds.Width >= 1024)
             {
-                Font.Dispose();
                 Font = new Font("Trebuchet MS", 12);
             }
 		}
@@ -503,7 +502,7 @@ namespace ForceView
             // before DataSource is reassigned; otherwise it would not show the edited list.
             _lbSettings.DataSource = null;
             _lbSettings.Items.Clear();
-            _lbSettings.DataSource = _settings;
+            _lbSettings.DataSource = new List<IController>(_settings).ToArray();
             _lbSettings.DisplayMember = "Controller";
 
             if (_lbSettings.SelectedIndex == -1)
@@ -1085,9 +1084,15 @@ namespace ForceView
         /// </summary>
         internal static void DisposeFonts(System.Collections.IEnumerable controls)
         {
+            var fonts = new List<Font>();
             foreach (Control c in controls)
             {
-                c.Font.Dispose();
+                fonts.Add(c.Font);
+            }
+            foreach (Control c in controls)
+            {
+                // Fonts still shown by the parent or a sibling are left to the garbage collector.
+                if ((c.Parent == null || c.Font != c.Parent.Font) && fonts.IndexOf(c.Font) == fonts.LastIndexOf(c.Font)) c.Font.Dispose();
             }
         }
 

@@ -140,8 +140,7 @@ namespace ForceView
                 }
                 else
                 {
-                    _usercontrol.Set(CfmUser.Privilege.UserModify, false);
-                    _usercontrol.Set(CfmUser.Privilege.UserRename, _usercontrol.CfmUser.Username != "default");
+                    _usercontrol.Set(CfmUser.Privilege.Username, _usercontrol.CfmUser.Username != "default");
                     SetEditMode(true);
                 }
             }

@@ -16,6 +16,8 @@ namespace Talrenix.Cfm.Interop2
         DeviceAdded = 4,
         DeviceRemoved = 5,
         DeviceError = 6,
+        ConnectionStateChanged = 7,
+        ShowFormClick = 8,
 
         LearnSuccess = 10,
         ApplicationStart = 11,

@@ -65,7 +65,7 @@ namespace Talrenix.Cfm.Controls
 					return;
 				_exporter.Cancel();
 			}
-			_parent.Dispose();
+			if (!_parent.IsDisposed) _parent.Dispose();
 		}
 
 		void OnExport(object sender, EventArgs e)

@@ -40,10 +40,10 @@ namespace Talrenix.Cfm.Library
 							    _dirpath += '\\';
                         }
                         else
-                            _dirpath = ForceViewRegistry.StartupPath + "\\configuration\\";
+                            _dirpath = Path.Combine(ForceViewRegistry.StartupPath, "configuration") + Path.DirectorySeparatorChar;
  					}
 					else
-						_dirpath = ForceViewRegistry.StartupPath + "\\configuration\\";
+						_dirpath = Path.Combine(ForceViewRegistry.StartupPath, "configuration") + Path.DirectorySeparatorChar;
 
 					if (!Directory.Exists(_dirpath))
 						Directory.CreateDirectory(_dirpath);
@@ -85,7 +85,7 @@ namespace Talrenix.Cfm.Library
             {
                 foreach (string file in Directory.GetFiles(DirPath, "*.config"))
                 {
-                    string[] splits = file.Split('\\');
+                    string[] splits = file.Split('\\', '/');
                     int id;
                     if (Int32.TryParse(splits[splits.Length - 1].Replace(".config", ""), out id))
                     {

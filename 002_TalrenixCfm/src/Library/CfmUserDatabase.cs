@@ -183,7 +183,7 @@ namespace Talrenix.Cfm.Library
 						while (reader.Read())
 						{
 							object[] values = new object[3];
-							if (reader.GetValues(values) == 3)
+							if (reader.GetValues(values) == 3 && (password == null || password.Equals(values[1])))
 							{
 								u = CfmUser.GenerateUser(values);
 								break;
