@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -62,6 +64,49 @@ namespace ForceView.Tests
                 Thread.Sleep(50);
             }
             throw new TimeoutException("The program did not reach the awaited state.");
+        }
+
+        /// <summary>Starts the action on the UI thread without waiting, e.g. a click that opens a modal dialog.</summary>
+        public static void Post(Action action)
+        {
+            Program.MdiParent.BeginInvoke(action);
+        }
+
+        /// <summary>Waits for an open form of type T that the predicate accepts, and returns it.</summary>
+        public static T WaitForForm<T>(Func<T, bool> predicate = null) where T : Form
+        {
+            T found = null;
+            WaitFor(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (predicate == null || predicate(f)))) != null);
+            return found;
+        }
+
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// Waits for a message box, presses the button named after the answer and returns its text.
+        /// Mono's message box is a form of its own class, whose text is a private field.
+        /// </summary>
+        public static string AnswerMessage(DialogResult answer = DialogResult.OK)
+        {
+            Form box = WaitForForm<Form>(f => f.GetType().Name == "MessageBoxForm");
+            return Run(() =>
+            {
+                string text = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer.ToString()).PerformClick();
+                return text;
+            });
+        }
+
+        /// <summary>Waits for Mono's open or save file dialog, enters the path and presses its OK button.</summary>
+        public static void AnswerFileDialog(string path)
+        {
+            Form form = WaitForForm<Form>(f => f.GetType().GetField("owner", Private)?.GetValue(f) is FileDialog);
+            Run(() =>
+            {
+                var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+            });
         }
     }
 }

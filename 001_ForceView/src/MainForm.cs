@@ -11,7 +11,7 @@ namespace ForceView
     /// The MDI main window: it holds the device windows and the commands that reach the
     /// program's other windows.
     /// </summary>
-    public class MainForm : Form
+    public partial class MainForm : Form
     {
         private MenuStrip _menu;
         private ToolStripMenuItem _mFile;
@@ -36,7 +36,19 @@ namespace ForceView
         public MainForm()
         {
             InitializeComponent();
+            InitializeLogCommands();
+            InitializeMonitorCommands();
+            InitializeCalibrationCommands();
         }
+
+        /// <summary>The commands of the log, options, users and counters (MainForm.Log.cs).</summary>
+        partial void InitializeLogCommands();
+
+        /// <summary>The commands of the monitor windows (MainForm.Monitors.cs).</summary>
+        partial void InitializeMonitorCommands();
+
+        /// <summary>The command of the calibration (MainForm.Calibration.cs).</summary>
+        partial void InitializeCalibrationCommands();
 
         private void InitializeComponent()
         {
