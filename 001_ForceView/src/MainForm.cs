@@ -37,12 +37,16 @@ namespace ForceView
         {
             InitializeComponent();
             InitializeLogCommands();
+            InitializeToolCommands();
             InitializeMonitorCommands();
             InitializeCalibrationCommands();
         }
 
-        /// <summary>The commands of the log, options, users and counters (MainForm.Log.cs).</summary>
+        /// <summary>The commands of the log, the log viewer, the CSV export and the curve display (MainForm.Log.cs).</summary>
         partial void InitializeLogCommands();
+
+        /// <summary>The commands of the options, users, ATC, counters and defaults (MainForm.Tools.cs).</summary>
+        partial void InitializeToolCommands();
 
         /// <summary>The commands of the monitor windows (MainForm.Monitors.cs).</summary>
         partial void InitializeMonitorCommands();
