@@ -16,14 +16,15 @@ namespace ForceView.Tests
         private Process _device;
         private Process _socat;
 
-        public StandIn(bool serial = false)
+        /// <param name="options">More command-line options, e.g. " --sweep 8".</param>
+        public StandIn(bool serial = false, string options = "")
         {
             try
             {
                 string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandIn).Assembly.CodeBase).LocalPath), "../../../stubs/CfmDevice/bin/Debug/CfmDevice.exe");
                 string dir = Path.Combine(Path.GetTempPath(), "cfm-pty-" + Guid.NewGuid().ToString("N"));
                 string end = Path.Combine(dir, "device");
-                _device = Start("mono", exe + " --interval 200 --port 0" + (serial ? " --serial " + end : ""));
+                _device = Start("mono", exe + " --interval 200 --port 0" + options + (serial ? " --serial " + end : ""));
                 _device.OutputDataReceived += (s, e) => _output.Add(e.Data);
                 _device.BeginOutputReadLine();
                 string line = WaitFor("listening on");

@@ -2310,7 +2310,7 @@ namespace ForceView
         /// </summary>
         internal static String GetFilename(String fullpath)
         {
-            String[] parts = fullpath.Split(new Char[] { '\\' });
+            String[] parts = fullpath.Split(new Char[] { '\\', Path.DirectorySeparatorChar });
             return parts[parts.Length-1];
         }
         #endregion

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Talrenix.Cfm.Interop2;
 using Talrenix.Cfm.Library;
@@ -18,6 +20,10 @@ namespace ForceView
 
         /// <summary>The profile an outside program loaded onto each channel.</summary>
         internal static readonly Dictionary<CfmChannel, string> LoadedProfiles = new Dictionary<CfmChannel, string>();
+
+        /// <summary>The name of the wait handle that is set while the event queue holds events.</summary>
+        internal static readonly string HandleName = "ForceView.Interop2.Events";
+        internal static readonly EventWaitHandle EventsWaiting = new EventWaitHandle(false, EventResetMode.ManualReset, HandleName);
 
         public static void AddPopup(PopupForm popup, CfmChannel channel)
         {
@@ -45,13 +51,47 @@ namespace ForceView
                 }
                 Channels.Add(channel);
             }
+            CfmDeviceModel model = channel.CfmModel;
+            AutoProfiler.Add(model);
+            channel.Learned += (sender, e) => Enqueue(EventCode.LearnSuccess, model.Id, channel.Number);
+            channel.LearnFailed += (sender, e) => Enqueue(EventCode.LearnFailed, model.Id, channel.Number);
+            channel.Run += (sender, e) => Enqueue(EventCode.RunSuccess, model.Id, channel.Number);
+            channel.RunFailed += (sender, e) => Enqueue(EventCode.RunFailed, model.Id, channel.Number);
             channel.Disposed += (sender, e) =>
             {
                 lock (Channels)
                 {
                     Channels.Remove(channel);
                 }
+                Enqueue(EventCode.DeviceRemoved, model.Id, channel.Number);
             };
+            Enqueue(EventCode.DeviceAdded, model.Id, channel.Number);
+        }
+
+        /// <summary>The recorded channel of the device; channels count from 1.</summary>
+        internal static CfmChannel Channel(int id, int number)
+        {
+            lock (Channels)
+            {
+                return Channels.First(c => c.CfmModel.Id == id && c.Number == number);
+            }
+        }
+
+        internal static CfmDeviceModel Model(int id)
+        {
+            lock (Channels)
+            {
+                return Channels.First(c => c.CfmModel.Id == id).CfmModel;
+            }
+        }
+
+        /// <summary>The popup shown for the channel.</summary>
+        internal static PopupForm Popup(int id, int channel)
+        {
+            lock (Popups)
+            {
+                return Popups.First(p => p.Value.CfmModel.Id == id && p.Value.Number == channel).Key;
+            }
         }
 
         public static void TriggerEvent(CfmDeviceModel model, EventCode code)
@@ -69,6 +109,7 @@ namespace ForceView
             lock (Events)
             {
                 Events.Enqueue((code, id, channel));
+                EventsWaiting.Set();
             }
         }
 

@@ -618,6 +618,8 @@ namespace ForceView
 			// Detaches from the channel so a later channel disposal does not call back into this
 			// disposed view.
 			_channel.Disposed -= new EventHandler(OnCfmChannelDisposed);
+			_channel.CfmModel.StatusPoll -= new Talrenix.Communications.TypedEventHandler<PollStatus>(CfmModel_StatusPoll);
+			_channel.ObjectParsedInvoked -= new Talrenix.Communications.TypedEventHandler<object>(ObjectParsedInvoked);
 			if (disposing && (components != null))
 			{
 				components.Dispose();

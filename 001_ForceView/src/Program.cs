@@ -28,6 +28,7 @@ namespace ForceView
         private static ProgressForm _progress;
         private static System.Threading.Timer _portTimer;
         private static string _ports;
+        private static Form _singlePopup;
 
         /// <summary>The MDI main window that every device window belongs to.</summary>
         public static MainForm MdiParent { get { return _mdiparent; } }
@@ -96,6 +97,7 @@ namespace ForceView
             IdleTimer.Start();
             Application.AddMessageFilter(new InputFilter());
             SettingsForm = new SettingsForm();
+            SettingsForm.VisibleChanged += delegate { ShowUpDownText(SettingsForm); };
             splash.Append();
 
             int[] ids = CfmRegistry.GetDeviceIds();
@@ -114,6 +116,10 @@ namespace ForceView
             splash.Append();
 
             _mdiparent.Shown += delegate { splash.StartTimerToDestruction(); };
+            if (ForceViewRegistry.Interop || ForceViewRegistry.Interop2)
+            {
+                _mdiparent.Shown += delegate { Interop2.TriggerEvent(Talrenix.Cfm.Interop2.EventCode.ApplicationStart); };
+            }
             Application.Run(_mdiparent);
 
             _portTimer.Dispose();
@@ -216,6 +222,12 @@ namespace ForceView
             {
                 SetUser(user);
             }
+        }
+
+        /// <summary>Back to the default user, as after the idle interval.</summary>
+        public static void SignOut()
+        {
+            SetUser(UserDatabase.GetUser(CfmUser.DefaultUsername));
         }
 
         /// <summary>The user whose name and password were entered; null when cancelled or wrong.</summary>
@@ -333,8 +345,23 @@ namespace ForceView
             return view;
         }
 
+        /// <summary>
+        /// Shows or hides the popup of every channel; with the single popup window option one
+        /// window at the saved place holds the mini views of all channels instead.
+        /// </summary>
         public static void ShowAllPopups(bool show)
         {
+            if (!show && _singlePopup != null)
+            {
+                Settings.SinglePopupWindowLocation = _singlePopup.Location;
+                Settings.SinglePopupWindowSize = _singlePopup.Size;
+                _singlePopup.Dispose();
+            }
+            if (show && Settings.SinglePopupWindow)
+            {
+                ShowSinglePopup();
+                return;
+            }
             foreach (DeviceForm form in DeviceForms())
             {
                 foreach (ChannelControl cc in form.ChannelControls.ToArray())
@@ -344,8 +371,45 @@ namespace ForceView
             }
         }
 
+        private static void ShowSinglePopup()
+        {
+            if (_singlePopup != null)
+            {
+                return;
+            }
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+            foreach (ChannelControl cc in GetAllChannelControls())
+            {
+                MiniView view = InitializeNewMiniview(cc.CfmChannel);
+                view.Expanded += cc.DeviceForm.OnMiniViewExpanded;
+                panel.Controls.Add(view);
+            }
+            _singlePopup = new Form
+            {
+                Text = "ForceView",
+                ControlBox = false,
+                ShowInTaskbar = false,
+                TopMost = true,
+                FormBorderStyle = Settings.PopupBorderStyle,
+                Opacity = Settings.PopupOpacity / 100,
+                StartPosition = FormStartPosition.Manual,
+                Location = Settings.SinglePopupWindowLocation,
+            };
+            if (!Settings.SinglePopupWindowSize.IsEmpty)
+            {
+                _singlePopup.Size = Settings.SinglePopupWindowSize;
+            }
+            _singlePopup.Controls.Add(panel);
+            _singlePopup.Disposed += delegate { _singlePopup = null; };
+            _singlePopup.Show();
+        }
+
         public static void SetAllPopupsTopMost(bool topMost)
         {
+            if (_singlePopup != null)
+            {
+                _singlePopup.TopMost = topMost;
+            }
             foreach (ChannelControl cc in GetAllChannelControls())
             {
                 if (cc.PopupForm != null)
@@ -393,6 +457,22 @@ namespace ForceView
             {
                 zoom.Text = owner.Text;
                 zoom.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Mono docks an up-down's text box before its spinner, which then covers the right of the
+        /// box and hides right-aligned numbers; with the box in front, the spinner docks first.
+        /// </summary>
+        internal static void ShowUpDownText(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is UpDownBase)
+                {
+                    c.Controls[c.Controls.Count - 1].BringToFront();
+                }
+                ShowUpDownText(c);
             }
         }
 

@@ -211,7 +211,7 @@ namespace ForceView
 
         private void OnChannelChanged(object sender, EventArgs e)
         {
-            if (_model.State.LogState == CfmLogState.Logging)
+            if (_model.State.LogState != CfmLogState.Off)
             {
                 if (_tabChannels.SelectedIndex < _model.ChannelCount)
                 {
@@ -488,6 +488,13 @@ namespace ForceView
                             _settings.Remove(_bac);
                     }
 
+                    break;
+
+                default:
+                    IController analysis = model.AnalysisStyle == AnalysisStyle.Region ? (IController)_reg : _san;
+                    _settings.Remove(analysis == _san ? (IController)_reg : _san);
+                    if (!_settings.Contains(analysis))
+                        _settings.Insert(1, analysis);
                     break;
             }
 

@@ -348,6 +348,7 @@ namespace Talrenix.Cfm.Calibration {
             this._cmdCancel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this._cmdCancel.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this._cmdCancel.UseVisualStyleBackColor = true;
+            this._cmdCancel.Click += new System.EventHandler(this.OnCalInfoClose);
             // 
             // _cmdReset
             // 

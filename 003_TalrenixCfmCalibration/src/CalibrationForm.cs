@@ -76,7 +76,7 @@ namespace Talrenix.Cfm.Calibration
 			else
 			{
 				// Default to pounds, since the older device will only support US English
-				_cboUnits.SelectedItem = SensorUnits.US_Lbs;
+				_cboUnits.SelectedItem = SensorUnits.LB;
 			}
 
             // retreive the sensor units 
@@ -137,8 +137,8 @@ namespace Talrenix.Cfm.Calibration
 	    {
 	        switch (selectedUnits)
 	        {
-                case SensorUnits.Kilogram: return ReportWrapper.ConvFactor.KGF;
-                case SensorUnits.Newton: return ReportWrapper.ConvFactor.NWT;
+                case SensorUnits.KG: return ReportWrapper.ConvFactor.KGF;
+                case SensorUnits.N: return ReportWrapper.ConvFactor.NWT;
                 default: return ReportWrapper.ConvFactor.LBS;
 	        }
 	    }
@@ -261,7 +261,7 @@ namespace Talrenix.Cfm.Calibration
                         // For units other than pounds and newtons, both readings are stored
                         // multiplied by the conversion factor. For pounds and newtons they are
                         // stored exactly as read.
-                        if (((SensorUnits)_cboUnits.SelectedItem != SensorUnits.US_Lbs) && ((SensorUnits)_cboUnits.SelectedItem != SensorUnits.Newton))
+                        if (((SensorUnits)_cboUnits.SelectedItem != SensorUnits.LB) && ((SensorUnits)_cboUnits.SelectedItem != SensorUnits.N))
                         {
                             data.DevPeak = (float)devPeak * convFactor;
                             data.CfmPeak = _actPeak * convFactor;
@@ -606,7 +606,7 @@ namespace Talrenix.Cfm.Calibration
 			var data   = new ReportWrapper();
 
             // Choose report type
-            if (_model.CfmType == CfmType.Good1000) data.UnitMode = ReportWrapper.UnitModes.CFM1000;
+            if (_model.CfmType == CfmType.Cfm1000) data.UnitMode = ReportWrapper.UnitModes.CFM1000;
             else data.UnitMode = ReportWrapper.UnitModes.Unknown;
 
 			// get stored calibration values

@@ -17,11 +17,11 @@ namespace CfmDevice
             return x <= 0 || x >= 1 ? 0 : Math.Pow(Math.Sin(Math.PI * x), 2);
         }
 
-        /// <summary>The peak of one stroke: 60 % of the ADC full scale, 4 % standard deviation.</summary>
-        static double Peak(Random r, int fullScale)
+        /// <summary>The peak of one stroke: the level's share of the ADC full scale, 4 % standard deviation.</summary>
+        static double Peak(Random r, int fullScale, double level)
         {
             double gauss = Math.Sqrt(-2 * Math.Log(1 - r.NextDouble())) * Math.Cos(2 * Math.PI * r.NextDouble());
-            return 0.6 * fullScale * (1 + 0.04 * gauss);
+            return level * fullScale * (1 + 0.04 * gauss);
         }
 
         /// <summary>A raw ADC sample: the force plus 0.3 % of full scale noise, kept in range.</summary>
@@ -32,9 +32,9 @@ namespace CfmDevice
         }
 
         /// <summary>One stroke: the pulse fills the middle 60 % of the curve.</summary>
-        public static ushort[] Press(Random r, int fullScale)
+        public static ushort[] Press(Random r, int fullScale, double level)
         {
-            double peak = Peak(r, fullScale);
+            double peak = Peak(r, fullScale, level);
             var s = new ushort[Samples];
             for (int i = 0; i < Samples; i++)
                 s[i] = Sample(r, peak * Shape((i - 0.2 * Samples) / (0.6 * Samples)), fullScale);
@@ -54,7 +54,7 @@ namespace CfmDevice
                 if (k != cycle)
                 {
                     cycle = k;
-                    peak = Peak(r, fullScale);
+                    peak = Peak(r, fullScale, 0.6);
                 }
                 s[i] = Sample(r, peak * Shape((ms - k * (double)intervalMs) / (intervalMs / 2.0)), fullScale);
             }

@@ -139,7 +139,7 @@ namespace CfmDevice
         public Random Random { get; }
         public StringBuilder Settings { get; set; }
         public StringBuilder Hardware { get; set; }
-        public int Mode, Validation, Slope, Intercept, LearnCount, LastResult;
+        public int Mode, Validation, Slope, Intercept, LearnCount, LastResult, Strokes;
         public uint Pass, FailGross;
         public bool Learned, Pressing;
         public double LearnPeak;
@@ -193,29 +193,33 @@ namespace CfmDevice
 
     public class Device
     {
-        const int InputCount = 4, OutputCount = 6, PacketSamples = 250;
+        const int InputCount = 4, OutputCount = 6, PacketSamples = 250, ProfileSlots = 15;
         readonly object _sync = new object();
         readonly List<Link> _links = new List<Link>();
         readonly List<Channel> _channels = new List<Channel>();
         readonly SortedDictionary<int, string[]> _profiles = new SortedDictionary<int, string[]>();
         readonly string[] _inputs = new string[InputCount], _outputs = new string[OutputCount];
-        readonly int _model, _interval;
+        readonly int _model, _interval, _sweep;
         readonly bool _nt;
         StringBuilder _device;
         string _serial, _mac = "000000000000";
         Capture _capture;
 
-        public Device(int model, int channels, int interval)
+        public Device(int model, int channels, int interval, int sweep)
         {
             _model = model;
             _nt = model == 2100;
             _interval = interval;
+            _sweep = sweep;
             _serial = "CFM" + model + "-" + channels;
             ResetDevice(channels);
             for (int n = 1; n <= InputCount; n++)
                 _inputs[n - 1] = Fields.Hex(n, 1) + "00000";
             for (int n = 1; n <= OutputCount; n++)
                 _outputs[n - 1] = Fields.Hex(n, 1) + new string('0', 16);
+            // The profile table has a slot per hex digit of its index, each a name and SC settings.
+            for (int n = 1; n <= ProfileSlots; n++)
+                _profiles[n] = new[] { "Profile " + n, Fields.Make(170, Fields.Sc, Fields.ChannelDefaults).ToString().Substring(1) };
         }
 
         string Firmware
@@ -621,6 +625,15 @@ namespace CfmDevice
         }
 
         /// <summary>
+        /// The stroke force as a share of full scale: 60 %, or with --sweep N rising in N equal
+        /// steps from 10 % to 90 % and then starting again, so the strokes cover the sensor range.
+        /// </summary>
+        double Level(Channel c)
+        {
+            return _sweep == 0 ? 0.6 : 0.1 + 0.8 * (c.Strokes++ % _sweep) / (_sweep - 1);
+        }
+
+        /// <summary>
         /// In Learn the stroke adds to the learn average and sends the run curve (counters
         /// unchanged) and the learn curve; once LearnCyclesMin strokes are in and the average peak
         /// moved by no more than LearnTolerance (per mille), or LearnCyclesMax strokes are in, the
@@ -629,7 +642,7 @@ namespace CfmDevice
         /// </summary>
         void Stroke(Channel c)
         {
-            var s = Curves.Press(c.Random, c.Get("AdcFullScaleValueRaw"));
+            var s = Curves.Press(c.Random, c.Get("AdcFullScaleValueRaw"), Level(c));
             c.RunData = s;
             c.LastResult = 0;
             if (c.Mode == Channel.Learn)

@@ -34,7 +34,7 @@ namespace ForceView.Forms
         private const float _tolrnce = 1.2f;
 
         //LogAnalysisTool Process References
-        private static string _analysisFilePath = Path.Combine(Application.StartupPath, @"LogAnalysis\LogAnalysisTool.exe");
+        private static string _analysisFilePath = Path.Combine(Application.StartupPath, "LogAnalysis", "LogAnalysisTool.exe");
         private static string _analysisPayload = null;
         private static Process[] _processes;
 

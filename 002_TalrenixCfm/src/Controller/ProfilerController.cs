@@ -111,7 +111,7 @@ namespace Talrenix.Cfm.Controller
 			// items, which the drag source and loaders need.
 			_lstdir.Format += delegate(object sender, ListControlConvertEventArgs e)
 			{
-				e.Value = e.ListItem.ToString().Replace(_fsw.Path + "\\", "");
+				e.Value = e.ListItem.ToString().Replace(_fsw.Path + Path.DirectorySeparatorChar, "");
 			};
 
 			Translate(CfmOps.RM, ResourceManager.CultureInfo);
@@ -431,11 +431,9 @@ namespace Talrenix.Cfm.Controller
 
 		private void Replace(ToolStripDropDownButton item, string path, IChannelSettings cs)
 		{
-			// Takes the file name after the last backslash and strips the extensions to form the
-			// profile name, e.g. "C:\p\Fast.profile" becomes "Fast". The slot index is kept from
-			// the existing entry.
-			string[] tmp = path.Split('\\');
-			string fnn = tmp[tmp.Length - 1];
+			// Takes the file name and strips the extensions to form the profile name, e.g.
+			// "C:\p\Fast.profile" becomes "Fast". The slot index is kept from the existing entry.
+			string fnn = Path.GetFileName(path);
 			fnn = fnn.Replace(".settings", "").Replace(".profile", "");
 			ProfileEntry pe = item.Tag as ProfileEntry;
 

@@ -177,9 +177,9 @@ namespace Talrenix.Cfm.Controls
 
 		private static string GetFilename(string path)
 		{
-			// Keeps the text after the last backslash, so "C:\logs\run.csv" gives "run.csv". A
-			// path with no backslash comes back whole.
-			string[] split = path.Split('\\');
+			// Keeps the text after the last backslash or directory separator, so "C:\logs\run.csv"
+			// gives "run.csv". A path with neither comes back whole.
+			string[] split = path.Split('\\', System.IO.Path.DirectorySeparatorChar);
 			return split[split.Length - 1];
 		}
 

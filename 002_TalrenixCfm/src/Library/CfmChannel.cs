@@ -1176,7 +1176,7 @@ namespace Talrenix.Cfm.Library {
           _curve.Decorators += CurveDecorators.DrawPollStatusPollFail;
           break;
       }
-      if(_curve.InvokeRequired)
+      if(_curve.InvokeRequired && _curve.IsHandleCreated)
         _curve.BeginInvoke((ThreadStart)_curve.Invalidate);
       else _curve.Invalidate();
     }

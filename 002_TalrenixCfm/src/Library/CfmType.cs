@@ -3,7 +3,7 @@ namespace Talrenix.Cfm.Library
     /// <summary>
     /// Device family, set by ReadId (Cfm2000, Cfm2100 or Cfm4000). The other names guard code
     /// that only works on a 2100 (its interface and I/O settings, NT channel settings), so they
-    /// are 2100 aliases; Good1000 names the CFM1000.
+    /// are 2100 aliases.
     /// </summary>
     public enum CfmType
     {
@@ -17,7 +17,6 @@ namespace Talrenix.Cfm.Library
         CfmIo = Cfm2100,
         SRS01 = Cfm2100,
         HT = Cfm2100,
-        Good1000 = Cfm1000,
     }
 
     /// <summary>

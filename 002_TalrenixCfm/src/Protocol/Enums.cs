@@ -170,7 +170,7 @@ namespace Talrenix.Cfm.Protocol
     }
 
     /// <summary>
-    /// The registry keeps the name (LB, KG, uStrn, N); the calibration form uses the long names.
+    /// The registry keeps the name (LB, KG, uStrn, N).
     /// </summary>
     public enum SensorUnits
     {
@@ -178,9 +178,6 @@ namespace Talrenix.Cfm.Protocol
         [Key("SU_KG")] KG = 1,
         [Key("SU_uStrn")] uStrn = 2,
         [Key("SU_N")] N = 3,
-        [Key("SU_LB")] US_Lbs = LB,
-        [Key("SU_KG")] Kilogram = KG,
-        [Key("SU_N")] Newton = N,
     }
 
     public enum SensorMode

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace Talrenix.Utilities
@@ -50,6 +51,14 @@ namespace Talrenix.Utilities
             if (Table((culture ?? _culture).TwoLetterISOLanguageName).TryGetValue(name, out text) || Table("en").TryGetValue(name, out text))
                 return text;
             return name;
+        }
+
+        /// <summary>The languages that have a file of texts.</summary>
+        public string[] GetLanguages()
+        {
+            string prefix = Path.GetFileName(_baseName) + ".";
+            return Directory.GetFiles(Path.GetDirectoryName(_baseName), prefix + "*.txt")
+                .Select(f => Path.GetFileNameWithoutExtension(f).Substring(prefix.Length)).ToArray();
         }
 
         private Dictionary<string, string> Table(string language)
