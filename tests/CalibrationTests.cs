@@ -33,6 +33,7 @@ namespace ForceView.Tests
                 });
                 Model = first.CfmChannel.CfmModel;
                 Ui.WaitFor(() => Model.Connected && Model.Channels.All(c => c.Memory.ChannelSettings != null));
+                Ui.Run(first.DeviceForm.Activate);
                 Ui.Run(Program.SignOut);
             }
             catch

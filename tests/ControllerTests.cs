@@ -15,8 +15,14 @@ using Xunit;
 
 namespace ForceView.Tests
 {
+    /// <summary>The settings pages and the CSV export on the program's UI thread, as X11 allows one.</summary>
     public class ControllerTests
     {
+        public ControllerTests()
+        {
+            Ui.Start();
+        }
+
         private static T Find<T>(Control page, string name) where T : Control
         {
             return (T)page.Controls.Find(name, true).Single();
@@ -30,58 +36,73 @@ namespace ForceView.Tests
         [Fact]
         public void GrossTolerancesPageShowsTenthsAndWritesThemBack()
         {
-            var page = new Settings.GrossTolerancesControl();
-            IChannelSettings cs = Defaults();
-            cs.TolGAreaUpper = 250;
+            Ui.Run(() =>
+            {
+                using (var page = new Settings.GrossTolerancesControl())
+                {
+                    IChannelSettings cs = Defaults();
+                    cs.TolGAreaUpper = 250;
 
-            page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
-            var high = Find<NumericUpDown>(page, "_numHHigh");
-            Assert.Equal(25m, high.Value);
-            high.Value = 12.5m;
-            page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
+                    page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
+                    var high = Find<NumericUpDown>(page, "_numHHigh");
+                    Assert.Equal(25m, high.Value);
+                    high.Value = 12.5m;
+                    page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
 
-            Assert.Equal(125u, cs.TolGAreaUpper);
+                    Assert.Equal(125u, cs.TolGAreaUpper);
+                }
+            });
         }
 
         [Fact]
         public void SignatureAnalysisPageShowsRegionsAndWritesThemBack()
         {
-            var page = new Settings.SignatureAnalysisControl();
-            IChannelSettings cs = Defaults();
-            cs.GrossAnaEnabled = GrossAnalysis.Area;
-            cs.AreaLimitLower = 20;
+            Ui.Run(() =>
+            {
+                using (var page = new Settings.SignatureAnalysisControl())
+                {
+                    IChannelSettings cs = Defaults();
+                    cs.GrossAnaEnabled = GrossAnalysis.Area;
+                    cs.AreaLimitLower = 20;
 
-            page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
-            Assert.True(Find<CheckBox>(page, "_chkHRegion").Checked);
-            Assert.False(Find<CheckBox>(page, "_chkVRegion").Checked);
-            Assert.Equal(20m, Find<NumericUpDown>(page, "_numHCutoff1").Value);
-            Find<CheckBox>(page, "_chkVRegion").Checked = true;
-            Find<NumericUpDown>(page, "_numHCutoff1").Value = 15;
-            Find<ComboBox>(page, "_cbSlope").SelectedItem = AlignmentSlope.RisingEdge;
-            page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
+                    page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
+                    Assert.True(Find<CheckBox>(page, "_chkHRegion").Checked);
+                    Assert.False(Find<CheckBox>(page, "_chkVRegion").Checked);
+                    Assert.Equal(20m, Find<NumericUpDown>(page, "_numHCutoff1").Value);
+                    Find<CheckBox>(page, "_chkVRegion").Checked = true;
+                    Find<NumericUpDown>(page, "_numHCutoff1").Value = 15;
+                    Find<ComboBox>(page, "_cbSlope").SelectedItem = AlignmentSlope.RisingEdge;
+                    page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
 
-            Assert.Equal(GrossAnalysis.Area | GrossAnalysis.AreaFactor, cs.GrossAnaEnabled);
-            Assert.Equal(15, cs.AreaLimitLower);
-            Assert.Equal(AlignmentSlope.RisingEdge, cs.AlignmentSlope);
+                    Assert.Equal(GrossAnalysis.Area | GrossAnalysis.AreaFactor, cs.GrossAnaEnabled);
+                    Assert.Equal(15, cs.AreaLimitLower);
+                    Assert.Equal(AlignmentSlope.RisingEdge, cs.AlignmentSlope);
+                }
+            });
         }
 
         [Fact]
         public void SignatureCapturePageLeavesTheExternalTriggerOfNtSettingsAlone()
         {
-            var page = new Settings.SignatureCaptureControl();
-            var errors = new List<Exception>();
-            page.Controller.ExceptionThrown += (s, e) => errors.Add(e);
-            IChannelSettings nt = new ChannelSettingsNT(new string('0', 141));
-            nt.TrigExtTimeout = 700;
-            nt.TrigDurationTime = 120;
+            Ui.Run(() =>
+            {
+                using (var page = new Settings.SignatureCaptureControl())
+                {
+                    var errors = new List<Exception>();
+                    page.Controller.ExceptionThrown += (s, e) => errors.Add(e);
+                    IChannelSettings nt = new ChannelSettingsNT(new string('0', 141));
+                    nt.TrigExtTimeout = 700;
+                    nt.TrigDurationTime = 120;
 
-            page.Controller.LoadValues(nt, HardwareSettings.Default, DeviceSettings.Default);
-            Find<NumericUpDown>(page, "_numDuration").Value = 90;
-            page.Controller.UpdateValues(nt, HardwareSettings.Default, DeviceSettings.Default);
+                    page.Controller.LoadValues(nt, HardwareSettings.Default, DeviceSettings.Default);
+                    Find<NumericUpDown>(page, "_numDuration").Value = 90;
+                    page.Controller.UpdateValues(nt, HardwareSettings.Default, DeviceSettings.Default);
 
-            Assert.Empty(errors);
-            Assert.Equal(90u, nt.TrigDurationTime);
-            Assert.Equal(700u, nt.TrigExtTimeout);
+                    Assert.Empty(errors);
+                    Assert.Equal(90u, nt.TrigDurationTime);
+                    Assert.Equal(700u, nt.TrigExtTimeout);
+                }
+            });
         }
 
         private static string Frame(string body)
@@ -136,39 +157,40 @@ namespace ForceView.Tests
         [Fact]
         public void ExportCsvWritesOneRowPerLogEntry()
         {
-            if (CfmOps.RM == null)
-                CfmOps.RM = new ResourceManager(Path.Combine(Path.GetDirectoryName(new Uri(typeof(ControllerTests).Assembly.CodeBase).LocalPath), "Strings", "ForceView"));
             string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".fvdb");
             string csv = Path.ChangeExtension(log, ".csv");
             Assert.True(CfmDbLog.Write(log, new List<CfmLogEntry> { Entry(1), Entry(2), Entry(1) }));
             var paths = new Queue<string>(new[] { log, csv });
             var messages = new List<string>();
 
-            var form = new ExportCsvForm();
-            ExportCsvController controller = form.Controller;
-            var robot = new Timer { Interval = 100 };
-            robot.Tick += delegate
+            Ui.Run(() =>
             {
-                Answer(paths, messages);
-                // The export button comes back once the message of the finished export is closed.
-                if (messages.Count > 0 && Find<Button>(form, "_btnExport").Enabled)
-                    form.Close();
-            };
-            controller.LogEnd += delegate
-            {
-                form.BeginInvoke((Action)(() =>
+                var form = new ExportCsvForm();
+                ExportCsvController controller = form.Controller;
+                var robot = new Timer { Interval = 100 };
+                robot.Tick += delegate
                 {
-                    Find<Button>(form, "_btnBrowseCsv").PerformClick();
-                    Find<Button>(form, "_btnExport").PerformClick();
-                }));
-            };
-            form.Shown += delegate
-            {
-                robot.Start();
-                form.BeginInvoke((Action)(() => Find<Button>(form, "_btnBrowseLog").PerformClick()));
-            };
-            Application.Run(form);
-            robot.Dispose();
+                    Answer(paths, messages);
+                    // The export button comes back once the message of the finished export is closed.
+                    if (messages.Count > 0 && Find<Button>(form, "_btnExport").Enabled)
+                        form.Close();
+                };
+                controller.LogEnd += delegate
+                {
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        Find<Button>(form, "_btnBrowseCsv").PerformClick();
+                        Find<Button>(form, "_btnExport").PerformClick();
+                    }));
+                };
+                form.Shown += delegate
+                {
+                    robot.Start();
+                    form.BeginInvoke((Action)(() => Find<Button>(form, "_btnBrowseLog").PerformClick()));
+                };
+                form.ShowDialog();
+                robot.Dispose();
+            });
 
             Assert.Equal(new[] { CfmOps.RM.GetString("EX_msgSuccess") }, messages);
             string[] lines = File.ReadAllLines(csv);

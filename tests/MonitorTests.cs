@@ -224,7 +224,7 @@ namespace ForceView.Tests
                 nf.Controls.Find("_txtName", true)[0].Text = "Slow";
                 ((Button)nf.Controls.Find("_btnOK", true)[0]).PerformClick();
             });
-            Assert.EndsWith("3: Slow", names()[2]);
+            Ui.WaitFor(() => names()[2].EndsWith("3: Slow"));
 
             string list = Path.Combine(dir, "all.profiles");
             Ui.Post(() => Field<ToolStripButton>(pf, "_tsSaveList").PerformClick());

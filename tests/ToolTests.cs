@@ -40,22 +40,6 @@ namespace ForceView.Tests
             return (T)root.Controls.Find(name, true)[0];
         }
 
-        /// <summary>The main menu's item reached through the texts of its path (without "&amp;" and "...").</summary>
-        private ToolStripMenuItem Menu(params string[] path)
-        {
-            return Ui.Run(() =>
-            {
-                ToolStripItemCollection items = _main.MainMenuStrip.Items;
-                ToolStripMenuItem item = null;
-                foreach (string text in path)
-                {
-                    item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "").TrimEnd('.') == text);
-                    items = item.DropDownItems;
-                }
-                return item;
-            });
-        }
-
         /// <summary>Enters the user in the sign-in dialog; the typing a user does there would restart the idle timer.</summary>
         private static void AnswerSignIn(string user, string password)
         {
@@ -120,7 +104,7 @@ namespace ForceView.Tests
         /// <summary>Sets the options through the Options dialog and returns the message its Apply shows, if any.</summary>
         private string ApplyOptions(int signOutSeconds, string unitName, bool disablePopup, bool multiChannel, string folder)
         {
-            Ui.Post(Menu("Tools", "Program Options").PerformClick);
+            Ui.Post(Ui.Menu("Tools", "Program Options").PerformClick);
             OptionsForm form = Ui.WaitForForm<OptionsForm>();
             bool restart = Ui.Run(() =>
             {
@@ -156,8 +140,8 @@ namespace ForceView.Tests
             Assert.Equal(!multi, saved.MultiChannel);
             Assert.Equal(_dir, saved.ProfileFolder);
             Assert.Equal(120000, Ui.Run(() => Program.IdleTimer.Interval));
-            Assert.NotNull(Menu("View", Program.RM.GetString(!disablePopup ? "MDI_MinimizeMDI" : "MDI_PopupMode")));
-            Assert.StartsWith("Press ", Ui.Run(() => Program.GetAllChannelControls().First().Parent.Text));
+            Assert.NotNull(Ui.Menu("View", Program.RM.GetString(!disablePopup ? "MDI_MinimizeMDI" : "MDI_PopupMode")));
+            Assert.StartsWith("Press", Ui.Run(() => Program.GetAllChannelControls().First().Parent.Text));
 
             ApplyOptions(signOut, unit, disablePopup, multi, folder);
             Assert.Equal(old.AutoSignOutInterval, Ui.Run(() => Program.IdleTimer.Interval));
@@ -166,7 +150,7 @@ namespace ForceView.Tests
         [Fact]
         public void SecurityManagerAddsEditsAndRemovesUsersAndSignOutReturnsToTheDefaultUser()
         {
-            Ui.Post(Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
+            Ui.Post(Ui.Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
             AnswerSignIn("admin", AdminPassword);
             UserManager manager = Ui.WaitForForm<UserManager>();
             ListView list = Find<ListView>(manager, "_listview");
@@ -206,7 +190,7 @@ namespace ForceView.Tests
             SignIn("operator", "op");
             Assert.True(Ui.Run(() => Program.User.Learn && Program.User.Counters && !Program.User.Configuration));
             Assert.Contains("operator", Ui.Run(() => _main.Text));
-            Ui.Run(Menu("File", Program.RM.GetString("MDI_SignOut")).PerformClick);
+            Ui.Run(Ui.Menu("File", Program.RM.GetString("MDI_SignOut")).PerformClick);
             Assert.Equal(CfmUser.DefaultUsername, Ui.Run(() => Program.User.Username));
 
             SignIn("operator", "op");
@@ -220,7 +204,7 @@ namespace ForceView.Tests
                 Ui.Run(() => Program.IdleTimer.Interval = Program.Settings.AutoSignOutInterval);
             }
 
-            Ui.Post(Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
+            Ui.Post(Ui.Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
             AnswerSignIn("admin", AdminPassword);
             manager = Ui.WaitForForm<UserManager>();
             list = Find<ListView>(manager, "_listview");
@@ -247,7 +231,7 @@ namespace ForceView.Tests
                     // Only the runs of a learned channel are logged, and so sampled.
                     Assert.All(model.Channels, c => Assert.True(c.Learn()));
                     Ui.WaitFor(() => model.Channels.All(c => c.Memory.Mode.Mode == Mode.NoLearn));
-                    Ui.Post(Menu("Device", Program.RM.GetString("ATC_AutoToleranceCalculation")).PerformClick);
+                    Ui.Post(Ui.Menu("Device", Program.RM.GetString("ATC_AutoToleranceCalculation")).PerformClick);
                     FormATC atc = Ui.WaitForForm<FormATC>();
                     Ui.Run(() => Find<Button>(atc, "_cmdStart").PerformClick());
                     ChannelControl[] ccs = Ui.Run(() => Program.GetAllChannelControls().Where(cc => cc.CfmChannel.CfmModel == model).ToArray());
@@ -303,8 +287,8 @@ namespace ForceView.Tests
                     Func<uint> counted = () => chan.Memory.RunCurve == null ? 0 : chan.Memory.RunCurve.CtrPass + chan.Memory.RunCurve.CtrFailGross;
                     Assert.True(chan.Learn());
                     Ui.WaitFor(() => counted() >= 5);
-                    ToolStripMenuItem clear = Menu("Device", Program.RM.GetString("UM_ClearCounters"));
-                    ToolStripMenuItem deviceMenu = Menu("Device");
+                    ToolStripMenuItem clear = Ui.Menu("Device", Program.RM.GetString("UM_ClearCounters"));
+                    ToolStripMenuItem deviceMenu = Ui.Menu("Device");
                     Assert.True(Ui.Run(() =>
                     {
                         deviceMenu.ShowDropDown();
@@ -328,10 +312,9 @@ namespace ForceView.Tests
                     IChannelSettings cs = chan.ReadChannelSettings();
                     cs.TolGPeakUpper = 123;
                     Assert.True(model.Write(cs));
-                    Ui.Post(Menu("Device", Program.RM.GetString("UM_ResetDefaults")).PerformClick);
+                    Ui.Post(Ui.Menu("Device", Program.RM.GetString("UM_ResetDefaults")).PerformClick);
                     Assert.Contains(Program.NameOf(chan), Ui.AnswerMessage(DialogResult.Yes));
-                    Ui.Run(() => { });
-                    Assert.NotEqual(123u, chan.ReadChannelSettings().TolGPeakUpper);
+                    Ui.WaitFor(() => chan.ReadChannelSettings().TolGPeakUpper != 123);
                 }
                 finally
                 {
@@ -351,7 +334,7 @@ namespace ForceView.Tests
                 int forms = Ui.Run(() => _main.MdiChildren.OfType<DeviceForm>().Count());
                 CfmDeviceModel[] before = Ui.Run(() => Program.Models.ToArray());
 
-                Ui.Run(Menu("File", "Add Device").PerformClick);
+                Ui.Run(Ui.Menu("File", "Add Device").PerformClick);
 
                 CfmDeviceModel added = Ui.Run(() => Program.Models.Except(before).Single());
                 DeviceForm form = Ui.Run(() => Program.GetAllChannelControls().First(cc => cc.CfmChannel.CfmModel == added).DeviceForm);
@@ -360,7 +343,7 @@ namespace ForceView.Tests
                 Assert.StartsWith(Program.RM.GetString("DF_MultiChannelMode"), Ui.Run(() => form.Text));
 
                 Ui.Run(() => form.Activate());
-                Ui.Run(Menu("File", "Remove Device").PerformClick);
+                Ui.Run(Ui.Menu("File", "Remove Device").PerformClick);
                 Assert.DoesNotContain(added, Ui.Run(() => Program.Models.ToArray()));
                 Assert.False(File.Exists(CfmRegistry.DirPath + added.Id + ".config"));
             }

@@ -80,6 +80,22 @@ namespace ForceView.Tests
             return found;
         }
 
+        /// <summary>The main menu's item reached through the texts of its path (without "&amp;" and "...").</summary>
+        public static ToolStripMenuItem Menu(params string[] path)
+        {
+            return Run(() =>
+            {
+                ToolStripItemCollection items = Program.MdiParent.MainMenuStrip.Items;
+                ToolStripMenuItem item = null;
+                foreach (string text in path)
+                {
+                    item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "").TrimEnd('.') == text);
+                    items = item.DropDownItems;
+                }
+                return item;
+            });
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
         /// <summary>
@@ -89,12 +105,15 @@ namespace ForceView.Tests
         public static string AnswerMessage(DialogResult answer = DialogResult.OK)
         {
             Form box = WaitForForm<Form>(f => f.GetType().Name == "MessageBoxForm");
-            return Run(() =>
+            string text = Run(() =>
             {
-                string text = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+                string shown = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
                 box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer.ToString()).PerformClick();
-                return text;
+                return shown;
             });
+            // The box closes when its modal loop next looks; until then it would be found again.
+            WaitFor(() => !box.Modal);
+            return text;
         }
 
         /// <summary>Waits for Mono's open or save file dialog, enters the path and presses its OK button.</summary>

@@ -1747,7 +1747,7 @@ namespace ForceView
                 Program.SaveFileDialog.DefaultExt = "csv";
                 Program.SaveFileDialog.FileName = Program.NameOf(CurrentChannel);
                 string systemDirectory;
-                CfmFiles.GetSystemDirectory(out systemDirectory);
+                systemDirectory = Path.GetTempPath();
                 string temp = Path.Combine(systemDirectory, "Temp");
                 Directory.CreateDirectory(temp);
                 Program.SaveFileDialog.InitialDirectory = temp;
@@ -1948,7 +1948,7 @@ namespace ForceView
             }
 
             OnLogStateChanged(null, CurrentModel.State.LogState);
-            _tsRegions.Enabled = !_currentChannel.Memory.ChannelSettings.BasicModeEnabled;
+            _tsRegions.Enabled = _currentChannel.Memory.ChannelSettings?.BasicModeEnabled != true;
             i = _currentChannel.Number - 1;
         }
 

@@ -55,6 +55,8 @@ namespace ForceView
             _btnClose.Click += delegate { Close(); };
             ClientSize = new Size(640, 586);
             StartPosition = FormStartPosition.CenterScreen;
+            // The controller reads the profile table at once on a thread that invokes on this window.
+            CreateHandle();
             new ProfilerController(this, model, _imageHolder, _counter, channel);
         }
 

@@ -76,9 +76,9 @@ namespace Talrenix.Cfm.Controls {
 			settings.AutoScaleHeight		= _chkScaleHeight.Checked;
 			// The cast drops any fraction, for example 2.7 becomes 2.
 			settings.LineThickness			= (int)_numThickness.Value;
-			// The values are already copied into CfmSettings.Instance, so disposing the controls
+			// The values are already copied into CfmSettings.Instance, so closing the dialog
 			// loses nothing before Save.
-			_parent.Dispose();
+			((Form)_parent).Close();
 			CfmSettings.Instance.Save();
 		}
 

@@ -65,7 +65,8 @@ namespace Talrenix.Cfm.Controls
 					return;
 				_exporter.Cancel();
 			}
-			if (!_parent.IsDisposed) _parent.Dispose();
+			// Closing, not disposing, ends a modal dialog so that Mono enables the other windows again.
+			if (!_parent.IsDisposed) ((Form)_parent).Close();
 		}
 
 		void OnExport(object sender, EventArgs e)
