@@ -63,7 +63,8 @@ namespace ForceView.Tests
                     return;
                 Thread.Sleep(50);
             }
-            throw new TimeoutException("The program did not reach the awaited state.");
+            throw new TimeoutException("The program did not reach the awaited state; open windows: " + Run(() => string.Join(", ",
+                Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : " hidden") + (f.Enabled ? "" : " disabled")))));
         }
 
         /// <summary>Starts the action on the UI thread without waiting, e.g. a click that opens a modal dialog.</summary>
