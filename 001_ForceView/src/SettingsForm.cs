@@ -213,7 +213,7 @@ namespace ForceView
         {
             if (_model.State.LogState != CfmLogState.Off)
             {
-                if (_tabChannels.SelectedIndex < _model.ChannelCount)
+                if (_tabChannels.SelectedIndex >= 0 && _tabChannels.SelectedIndex < _model.ChannelCount)
                 {
                     _logentries = _model.Channels[_tabChannels.SelectedIndex].LoggedEntries;
 
