@@ -109,14 +109,9 @@ namespace ForceView.Tests
             }
         }
 
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true)[0];
-        }
-
         private static void Click(Control root, string name)
         {
-            Ui.Post(Find<Button>(root, name).PerformClick);
+            Ui.Post(Ui.Find<Button>(root, name).PerformClick);
         }
 
         /// <summary>Device, Calibration...: signs in as the calibrate account when asked.</summary>
@@ -141,7 +136,7 @@ namespace ForceView.Tests
         /// <summary>Opens the calibration of channel 1 of the record, answering Yes to clearing the device's calibration.</summary>
         private static CalibrationForm StartCalibration(CalibInfoForm info, string serial)
         {
-            Ui.Run(() => Find<ComboBox>(info, "_cboCfmSerNo").Text = serial);
+            Ui.Run(() => Ui.Find<ComboBox>(info, "_cboCfmSerNo").Text = serial);
             Click(info, "_cmdCalPress1");
             Ui.AnswerMessage(DialogResult.Yes);
             return Ui.WaitForForm<CalibrationForm>();
@@ -150,7 +145,7 @@ namespace ForceView.Tests
         /// <summary>Accepts the next live peak with the reference reading and returns the CFM peak its row shows.</summary>
         private static float Accept(CalibrationForm form, double reference, int row)
         {
-            Label live = Find<Label>(form, "_lblPeakActual");
+            Label live = Ui.Find<Label>(form, "_lblPeakActual");
             string before = Ui.Run(() => live.Text);
             Ui.WaitFor(() => live.Text != before && !live.Text.StartsWith("0 "));
             Click(form, "_cmdPeakEnter");
@@ -160,7 +155,7 @@ namespace ForceView.Tests
                 prompt.Controls.OfType<NumericUpDown>().First().Value = (decimal)reference;
                 prompt.AcceptButton.PerformClick();
             });
-            Label peak = Find<Label>(form, "_lblPeak" + (row + 1));
+            Label peak = Ui.Find<Label>(form, "_lblPeak" + (row + 1));
             Ui.WaitFor(() => peak.Text.Length > 0);
             return float.Parse(Ui.Run(() => peak.Text));
         }
@@ -170,7 +165,7 @@ namespace ForceView.Tests
         {
             float[] peaks = { Accept(form, 400, 0), Accept(form, 1800, 3), Accept(form, 3600, 7) };
             Assert.Equal(Program.RM.GetString("msg_1stPassComplete"), Ui.AnswerMessage());
-            Button calibrate = Find<Button>(form, "_cmdCalibrate");
+            Button calibrate = Ui.Find<Button>(form, "_cmdCalibrate");
             Ui.WaitFor(() => calibrate.Enabled);
             Ui.Post(calibrate.PerformClick);
             ExpiryDateForm expiry = Ui.WaitForForm<ExpiryDateForm>();
@@ -186,24 +181,24 @@ namespace ForceView.Tests
             CalibInfoForm info = Open();
             Ui.Run(() =>
             {
-                Find<ComboBox>(info, "_cboCfmSerNo").Text = "ab/12";
-                Find<TextBox>(info, "_txtCompName").Text = "Acme Presses";
-                Find<TextBox>(info, "_txtCfmCalLimit").Text = "2.5";
-                Find<Button>(info, "_cmdCancel").PerformClick();
+                Ui.Find<ComboBox>(info, "_cboCfmSerNo").Text = "ab/12";
+                Ui.Find<TextBox>(info, "_txtCompName").Text = "Acme Presses";
+                Ui.Find<TextBox>(info, "_txtCfmCalLimit").Text = "2.5";
+                Ui.Find<Button>(info, "_cmdCancel").PerformClick();
             });
             Assert.True(File.Exists(Path.Combine(_dir, "CFM_SN_AB-12.xml")));
 
             info = Open();
-            ComboBox serial = Find<ComboBox>(info, "_cboCfmSerNo");
+            ComboBox serial = Ui.Find<ComboBox>(info, "_cboCfmSerNo");
             Assert.Equal(new object[] { "AB/12" }, Ui.Run(() => serial.Items.Cast<object>().ToArray()));
             Ui.Run(() => serial.SelectedIndex = 0);
-            Assert.Equal("Acme Presses", Ui.Run(() => Find<TextBox>(info, "_txtCompName").Text));
-            Assert.Equal("2.5", Ui.Run(() => Find<TextBox>(info, "_txtCfmCalLimit").Text));
+            Assert.Equal("Acme Presses", Ui.Run(() => Ui.Find<TextBox>(info, "_txtCompName").Text));
+            Assert.Equal("2.5", Ui.Run(() => Ui.Find<TextBox>(info, "_txtCfmCalLimit").Text));
 
             Click(info, "_cmdReset");
             Assert.Equal(Program.RM.GetString("msg_ClearAllInformation"), Ui.AnswerMessage(DialogResult.Yes));
-            Assert.Equal("", Ui.Run(() => serial.Text + Find<TextBox>(info, "_txtCompName").Text));
-            Ui.Run(() => Find<Button>(info, "_cmdCancel").PerformClick());
+            Assert.Equal("", Ui.Run(() => serial.Text + Ui.Find<TextBox>(info, "_txtCompName").Text));
+            Ui.Run(() => Ui.Find<Button>(info, "_cmdCancel").PerformClick());
             Assert.Contains("Acme Presses", File.ReadAllText(Path.Combine(_dir, "CFM_SN_AB-12.xml")));
         }
 
@@ -226,8 +221,8 @@ namespace ForceView.Tests
             Assert.Equal((int)Math.Round(m * 10000), slope);
             Assert.Equal((int)Math.Round(3600 - cfm[2] * m), intercept);
 
-            Ui.Run(() => Find<Button>(form, "_cmdClose").PerformClick());
-            Label state = Find<Label>(info, "_lblLastCalDate");
+            Ui.Run(() => Ui.Find<Button>(form, "_cmdClose").PerformClick());
+            Label state = Ui.Find<Label>(info, "_lblLastCalDate");
             Ui.WaitFor(() => state.Text == Program.RM.GetString("Cal_Calibrated"));
             Assert.True(channel.IsCalibrated);
         }
@@ -238,7 +233,7 @@ namespace ForceView.Tests
             string pdf = Path.Combine(Path.GetTempPath(), "fv-calibration-" + Guid.NewGuid().ToString("N") + ".pdf");
             CalibrationForm form = StartCalibration(Open(), "CAL/2");
             FirstPass(form);
-            Button report = Find<Button>(form, "_cmdReport");
+            Button report = Ui.Find<Button>(form, "_cmdReport");
             Assert.False(Ui.Run(() => report.Enabled));
 
             Accept(form, 500, 1);
@@ -260,7 +255,7 @@ namespace ForceView.Tests
             finally
             {
                 File.Delete(pdf);
-                Ui.Run(() => Find<Button>(form, "_cmdClose").PerformClick());
+                Ui.Run(() => Ui.Find<Button>(form, "_cmdClose").PerformClick());
             }
         }
 

@@ -23,11 +23,6 @@ namespace ForceView.Tests
             Ui.Start();
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
         private static IChannelSettings Defaults()
         {
             return ChannelSettings.Default.Clone();
@@ -44,7 +39,7 @@ namespace ForceView.Tests
                     cs.TolGAreaUpper = 250;
 
                     page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
-                    var high = Find<NumericUpDown>(page, "_numHHigh");
+                    var high = Ui.Find<NumericUpDown>(page, "_numHHigh");
                     Assert.Equal(25m, high.Value);
                     high.Value = 12.5m;
                     page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
@@ -66,12 +61,12 @@ namespace ForceView.Tests
                     cs.AreaLimitLower = 20;
 
                     page.Controller.LoadValues(cs, HardwareSettings.Default, DeviceSettings.Default);
-                    Assert.True(Find<CheckBox>(page, "_chkHRegion").Checked);
-                    Assert.False(Find<CheckBox>(page, "_chkVRegion").Checked);
-                    Assert.Equal(20m, Find<NumericUpDown>(page, "_numHCutoff1").Value);
-                    Find<CheckBox>(page, "_chkVRegion").Checked = true;
-                    Find<NumericUpDown>(page, "_numHCutoff1").Value = 15;
-                    Find<ComboBox>(page, "_cbSlope").SelectedItem = AlignmentSlope.RisingEdge;
+                    Assert.True(Ui.Find<CheckBox>(page, "_chkHRegion").Checked);
+                    Assert.False(Ui.Find<CheckBox>(page, "_chkVRegion").Checked);
+                    Assert.Equal(20m, Ui.Find<NumericUpDown>(page, "_numHCutoff1").Value);
+                    Ui.Find<CheckBox>(page, "_chkVRegion").Checked = true;
+                    Ui.Find<NumericUpDown>(page, "_numHCutoff1").Value = 15;
+                    Ui.Find<ComboBox>(page, "_cbSlope").SelectedItem = AlignmentSlope.RisingEdge;
                     page.Controller.UpdateValues(cs, HardwareSettings.Default, DeviceSettings.Default);
 
                     Assert.Equal(GrossAnalysis.Area | GrossAnalysis.AreaFactor, cs.GrossAnaEnabled);
@@ -95,7 +90,7 @@ namespace ForceView.Tests
                     nt.TrigDurationTime = 120;
 
                     page.Controller.LoadValues(nt, HardwareSettings.Default, DeviceSettings.Default);
-                    Find<NumericUpDown>(page, "_numDuration").Value = 90;
+                    Ui.Find<NumericUpDown>(page, "_numDuration").Value = 90;
                     page.Controller.UpdateValues(nt, HardwareSettings.Default, DeviceSettings.Default);
 
                     Assert.Empty(errors);
@@ -172,21 +167,21 @@ namespace ForceView.Tests
                 {
                     Answer(paths, messages);
                     // The export button comes back once the message of the finished export is closed.
-                    if (messages.Count > 0 && Find<Button>(form, "_btnExport").Enabled)
+                    if (messages.Count > 0 && Ui.Find<Button>(form, "_btnExport").Enabled)
                         form.Close();
                 };
                 controller.LogEnd += delegate
                 {
                     form.BeginInvoke((Action)(() =>
                     {
-                        Find<Button>(form, "_btnBrowseCsv").PerformClick();
-                        Find<Button>(form, "_btnExport").PerformClick();
+                        Ui.Find<Button>(form, "_btnBrowseCsv").PerformClick();
+                        Ui.Find<Button>(form, "_btnExport").PerformClick();
                     }));
                 };
                 form.Shown += delegate
                 {
                     robot.Start();
-                    form.BeginInvoke((Action)(() => Find<Button>(form, "_btnBrowseLog").PerformClick()));
+                    form.BeginInvoke((Action)(() => Ui.Find<Button>(form, "_btnBrowseLog").PerformClick()));
                 };
                 form.ShowDialog();
                 robot.Dispose();

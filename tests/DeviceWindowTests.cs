@@ -290,8 +290,8 @@ namespace ForceView.Tests
             {
                 Configure("SignatureAnalysisControl", page =>
                 {
-                    Find<CheckBox>(page, "_chkHRegion").Checked = true;
-                    Find<CheckBox>(page, "_chkVRegion").Checked = true;
+                    Ui.Find<CheckBox>(page, "_chkHRegion").Checked = true;
+                    Ui.Find<CheckBox>(page, "_chkVRegion").Checked = true;
                 });
                 Learn("_tsLearn", 1);
                 CfmChannel channel = Channel(1);
@@ -371,11 +371,6 @@ namespace ForceView.Tests
             }
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
         /// <summary>
         /// Opens the configuration dialog, once the one shown before has gone, and returns it with
         /// its pages by type name.
@@ -437,7 +432,7 @@ namespace ForceView.Tests
                 Assert.Equal(Changes.Keys.OrderBy(k => k), pages.Keys.OrderBy(k => k));
                 foreach (var change in Changes)
                 {
-                    Control control = Ui.Run(() => Find<Control>(pages[change.Key], change.Value.Item1));
+                    Control control = Ui.Run(() => Ui.Find<Control>(pages[change.Key], change.Value.Item1));
                     Assert.NotEqual(change.Value.Item2, Ui.Run(() => ValueOf(control)));
                     if (control is RadioButton)
                     {
@@ -453,7 +448,7 @@ namespace ForceView.Tests
 
                 form = OpenConfig(out pages);
                 foreach (var change in Changes)
-                    Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Find<Control>(pages[change.Key], change.Value.Item1))));
+                    Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Ui.Find<Control>(pages[change.Key], change.Value.Item1))));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 Assert.Equal(75u, DeviceSettings(1).TolGPeakUpper);
             }
@@ -467,7 +462,7 @@ namespace ForceView.Tests
             {
                 Dictionary<string, Control> pages;
                 SettingsForm form = OpenConfig(out pages);
-                NumericUpDown high = Ui.Run(() => Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh"));
+                NumericUpDown high = Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh"));
                 Ui.Run(() => high.Value = 8.5m);
                 Ui.Post(() => Get<ToolStripItem>(form, "_tsSaveConfig").PerformClick());
                 Ui.AnswerMessage(DialogResult.Yes);
@@ -478,7 +473,7 @@ namespace ForceView.Tests
                 Assert.NotEqual(85u, DeviceSettings(1).TolGPeakUpper);
 
                 form = OpenConfig(out pages);
-                high = Ui.Run(() => Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh"));
+                high = Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh"));
                 Ui.Post(() => Get<ToolStripItem>(form, "_tsLoadConfig").PerformClick());
                 Ui.AnswerMessage(DialogResult.Yes);
                 Ui.AnswerFileDialog(file);
@@ -658,7 +653,7 @@ namespace ForceView.Tests
         {
             using (ConnectEthernet())
             {
-                Configure("SignatureAnalysisControl", page => Find<CheckBox>(page, "_chkHRegion").Checked = true);
+                Configure("SignatureAnalysisControl", page => Ui.Find<CheckBox>(page, "_chkHRegion").Checked = true);
                 Ui.WaitFor(() => Item("_tsRegionsH").Enabled);
                 Click("_tsCommClose");
                 Ui.WaitFor(() => !_model.Connected && _model.ChannelCount == 1);

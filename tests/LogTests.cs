@@ -34,24 +34,14 @@ namespace ForceView.Tests
             Directory.Delete(_dir, true);
         }
 
-        private static IEnumerable<Control> All(Control root)
-        {
-            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         private static IEnumerable<ToolStripItem> Items(Control root)
         {
-            return All(root).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>());
+            return Ui.All(root).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>());
         }
 
         private static ToolStripItem Item(Control root, string name)
         {
             return Items(root).First(i => i.Name == name);
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true)[0];
         }
 
         /// <summary>Whether the items of the menu are enabled once it opens.</summary>
@@ -254,10 +244,10 @@ namespace ForceView.Tests
                 Click("File", "Open Log");
                 Ui.AnswerFileDialog(log);
                 LogViewForm viewer = Ui.WaitForForm<LogViewForm>();
-                LogChannelControl[] channels = Ui.Run(() => All(viewer).OfType<LogChannelControl>().ToArray());
+                LogChannelControl[] channels = Ui.Run(() => Ui.All(viewer).OfType<LogChannelControl>().ToArray());
                 Assert.Equal(2, channels.Length);
                 LogChannelControl one = channels[0];
-                HScrollBar scroll = Ui.Run(() => Find<HScrollBar>(one, "_hScroll"));
+                HScrollBar scroll = Ui.Run(() => Ui.Find<HScrollBar>(one, "_hScroll"));
                 int count = entries.Count(e => e.ChannelSettings.Channel == 1);
                 Assert.Equal(count, Ui.Run(() => scroll.Maximum));
 
@@ -265,14 +255,14 @@ namespace ForceView.Tests
                 Ui.Run(() => typeof(LogViewForm).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new KeyEventArgs(Keys.Control | Keys.OemPeriod) }));
                 Assert.Equal(2, Ui.Run(() => scroll.Value));
                 Ui.Run(() => scroll.Value = count);
-                Ui.Post(Find<Button>(one, "_btnGotoEntry").PerformClick);
+                Ui.Post(Ui.Find<Button>(one, "_btnGotoEntry").PerformClick);
                 LogGotoForm go = Ui.WaitForForm<LogGotoForm>();
                 DateTime firstTime = entries.First(e => e.ChannelSettings.Channel == 1).DateTime;
                 Ui.Run(() =>
                 {
-                    Find<TextBox>(go, "_txtDate").Text = firstTime.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
-                    Find<DateTimePicker>(go, "_dtTimeSelect").Value = firstTime.Date.AddHours(firstTime.Hour);
-                    Find<Button>(go, "_btnOK").PerformClick();
+                    Ui.Find<TextBox>(go, "_txtDate").Text = firstTime.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
+                    Ui.Find<DateTimePicker>(go, "_dtTimeSelect").Value = firstTime.Date.AddHours(firstTime.Hour);
+                    Ui.Find<Button>(go, "_btnOK").PerformClick();
                 });
                 Ui.WaitFor(() => scroll.Value == 1);
 
@@ -280,16 +270,16 @@ namespace ForceView.Tests
                 Ui.Run(() =>
                 {
                     scroll.Value = 3;
-                    Find<TextBox>(one, "_txtComment").Text = "bent pin";
-                    Find<ComboBox>(one, "_cboClass").SelectedIndex = 2;
-                    Find<Button>(one, "_btnSet").PerformClick();
+                    Ui.Find<TextBox>(one, "_txtComment").Text = "bent pin";
+                    Ui.Find<ComboBox>(one, "_cboClass").SelectedIndex = 2;
+                    Ui.Find<Button>(one, "_btnSet").PerformClick();
                 });
                 CfmLogEntry commented = CfmDbLog.Read(log).Where(e => e.ChannelSettings.Channel == 1).ElementAt(2);
                 Assert.Equal("bent pin", commented.Comment);
                 Assert.Equal(2, commented.ClassID);
 
                 // Zoom borrows the curve images until it closes; Config shows the settings of the record.
-                CurveImage image = Ui.Run(() => All(one).OfType<CurveImage>().Single());
+                CurveImage image = Ui.Run(() => Ui.All(one).OfType<CurveImage>().Single());
                 Ui.Post(Item(viewer, "_tsZoom").PerformClick);
                 ZoomForm zoom = Ui.WaitForForm<ZoomForm>();
                 Assert.Same(zoom, Ui.Run(() => image.FindForm()));
@@ -297,8 +287,8 @@ namespace ForceView.Tests
                 Ui.WaitFor(() => image.FindForm() == viewer && !zoom.Modal);
                 Ui.Post(Item(viewer, "_tsConfig").PerformClick);
                 SettingsForm settings = Ui.WaitForForm<SettingsForm>();
-                Assert.Equal("0003/" + count.ToString("0000"), Ui.Run(() => Find<Label>(settings, "_lblLogCount").Text));
-                Ui.Run(() => Find<Button>(settings, "_btnCancel").PerformClick());
+                Assert.Equal("0003/" + count.ToString("0000"), Ui.Run(() => Ui.Find<Label>(settings, "_lblLogCount").Text));
+                Ui.Run(() => Ui.Find<Button>(settings, "_btnCancel").PerformClick());
 
                 // Bound to the device, the viewer sends the learn curve, then run curves stepping on, by hand and by its timer.
                 var sent = new List<string>();
@@ -307,7 +297,7 @@ namespace ForceView.Tests
                 Ui.Run(() =>
                 {
                     ((ToolStripDropDownButton)Item(viewer, "_tsComm")).DropDownItems[0].PerformClick();
-                    Find<CheckBox>(viewer, "_chkAutoStep").Checked = false;
+                    Ui.Find<CheckBox>(viewer, "_chkAutoStep").Checked = false;
                     Item(viewer, "_tsSendLearn").PerformClick();
                     Item(viewer, "_tsSendRun").PerformClick();
                 });
@@ -315,8 +305,8 @@ namespace ForceView.Tests
                 Assert.Equal(4, Ui.Run(() => scroll.Value));
                 Ui.Run(() =>
                 {
-                    Find<CheckBox>(viewer, "_chkAutoStep").Checked = true;
-                    Find<NumericUpDown>(viewer, "_numTimer").Value = 500;
+                    Ui.Find<CheckBox>(viewer, "_chkAutoStep").Checked = true;
+                    Ui.Find<NumericUpDown>(viewer, "_numTimer").Value = 500;
                     Item(viewer, "_tsStart").PerformClick();
                 });
                 Ui.WaitFor(() => sends("R") >= 3 && scroll.Value >= 6);
@@ -343,19 +333,19 @@ namespace ForceView.Tests
 
             Click("Tools", "Log CSV Exporter");
             ExportCsvForm form = Ui.WaitForForm<ExportCsvForm>();
-            Ui.Post(Find<Button>(form, "_btnBrowseLog").PerformClick);
+            Ui.Post(Ui.Find<Button>(form, "_btnBrowseLog").PerformClick);
             Ui.AnswerFileDialog(log);
-            Ui.WaitFor(() => Find<TextBox>(form, "_txtLogPath").Text == "export.fvdb");
-            Ui.Post(Find<Button>(form, "_btnBrowseCsv").PerformClick);
+            Ui.WaitFor(() => Ui.Find<TextBox>(form, "_txtLogPath").Text == "export.fvdb");
+            Ui.Post(Ui.Find<Button>(form, "_btnBrowseCsv").PerformClick);
             Ui.AnswerFileDialog(csv);
-            Ui.WaitFor(() => Find<TextBox>(form, "_txtCsvPath").Text == "export.csv");
+            Ui.WaitFor(() => Ui.Find<TextBox>(form, "_txtCsvPath").Text == "export.csv");
             Ui.Run(() =>
             {
-                Find<CheckBox>(form, "_chkAutoSplit").Checked = true;
-                Find<Button>(form, "_btnExport").PerformClick();
+                Ui.Find<CheckBox>(form, "_chkAutoSplit").Checked = true;
+                Ui.Find<Button>(form, "_btnExport").PerformClick();
             });
             Assert.Equal(Program.RM.GetString("EX_msgSuccess"), Ui.AnswerMessage());
-            Ui.Run(() => Find<Button>(form, "_btnClose").PerformClick());
+            Ui.Run(() => Ui.Find<Button>(form, "_btnClose").PerformClick());
             Ui.WaitFor(() => form.IsDisposed);
 
             string[] lines = File.ReadAllLines(csv);
@@ -371,9 +361,9 @@ namespace ForceView.Tests
             CurveDisplayForm form = Ui.WaitForForm<CurveDisplayForm>();
             Ui.Run(() =>
             {
-                Find<CheckBox>(form, "_chkXAxisGrid").Checked = xGrid;
-                Find<NumericUpDown>(form, "_numThickness").Value = thickness;
-                Find<Button>(form, "_btnSave").PerformClick();
+                Ui.Find<CheckBox>(form, "_chkXAxisGrid").Checked = xGrid;
+                Ui.Find<NumericUpDown>(form, "_numThickness").Value = thickness;
+                Ui.Find<Button>(form, "_btnSave").PerformClick();
             });
             Ui.WaitFor(() => form.IsDisposed);
         }

@@ -30,16 +30,6 @@ namespace ForceView.Tests
             Directory.Delete(_dir, true);
         }
 
-        private static IEnumerable<Control> All(Control root)
-        {
-            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true)[0];
-        }
-
         /// <summary>Enters the user in the sign-in dialog; the typing a user does there would restart the idle timer.</summary>
         private static void AnswerSignIn(string user, string password)
         {
@@ -71,7 +61,7 @@ namespace ForceView.Tests
             ToolStripDropDownButton comm = Ui.Run(() =>
             {
                 ((TabControl)first.Parent.Parent).SelectedTab = (TabPage)first.Parent;
-                return All(first.DeviceForm).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                return Ui.All(first.DeviceForm).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
                     .First(b => b.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == "Ethernet..."));
             });
             Ui.Post(() => comm.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Ethernet...").PerformClick());
@@ -95,7 +85,7 @@ namespace ForceView.Tests
             Ui.Run(() =>
             {
                 ChannelControl first = Program.GetAllChannelControls().First(cc => cc.CfmChannel == model.Channels[0]);
-                All(first.DeviceForm).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                Ui.All(first.DeviceForm).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
                     .SelectMany(b => b.DropDownItems.Cast<ToolStripItem>()).First(i => i.Text == Program.RM.GetString("LV_CommDisconnect")).PerformClick();
             });
             Ui.WaitFor(() => !model.Connected && model.ChannelCount == 1);
@@ -108,14 +98,14 @@ namespace ForceView.Tests
             OptionsForm form = Ui.WaitForForm<OptionsForm>();
             bool restart = Ui.Run(() =>
             {
-                Find<NumericUpDown>(form, "_numAutoSignOut").Value = signOutSeconds;
-                Find<TextBox>(form, "_txtDefaultUnitName").Text = unitName;
-                Find<CheckBox>(form, "_chkDisablePopup").Checked = disablePopup;
-                Find<CheckBox>(form, "_chkMultiChannel").Checked = multiChannel;
-                Find<TextBox>(form, "_txtdir").Text = folder;
+                Ui.Find<NumericUpDown>(form, "_numAutoSignOut").Value = signOutSeconds;
+                Ui.Find<TextBox>(form, "_txtDefaultUnitName").Text = unitName;
+                Ui.Find<CheckBox>(form, "_chkDisablePopup").Checked = disablePopup;
+                Ui.Find<CheckBox>(form, "_chkMultiChannel").Checked = multiChannel;
+                Ui.Find<TextBox>(form, "_txtdir").Text = folder;
                 return multiChannel != Program.Settings.MultiChannel;
             });
-            Ui.Post(Find<Button>(form, "_btnApply").PerformClick);
+            Ui.Post(Ui.Find<Button>(form, "_btnApply").PerformClick);
             string message = restart ? Ui.AnswerMessage() : null;
             Ui.WaitFor(() => form.IsDisposed);
             return message;
@@ -153,19 +143,19 @@ namespace ForceView.Tests
             Ui.Post(Ui.Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
             AnswerSignIn("admin", AdminPassword);
             UserManager manager = Ui.WaitForForm<UserManager>();
-            ListView list = Find<ListView>(manager, "_listview");
+            ListView list = Ui.Find<ListView>(manager, "_listview");
 
-            Ui.Post(Find<Button>(manager, "_btnAdd").PerformClick);
+            Ui.Post(Ui.Find<Button>(manager, "_btnAdd").PerformClick);
             UserEditForm edit = Ui.WaitForForm<UserEditForm>();
-            Ui.Post(Find<Button>(edit, "_btnOK").PerformClick);
+            Ui.Post(Ui.Find<Button>(edit, "_btnOK").PerformClick);
             Assert.Equal("The user name cannot be empty.", Ui.AnswerMessage());
             Ui.Run(() =>
             {
-                Find<TextBox>(edit, "txtUsername").Text = "operator";
-                Find<TextBox>(edit, "txtPassword").Text = "op";
-                Find<CheckBox>(edit, "chkLearn").CheckState = CheckState.Checked;
+                Ui.Find<TextBox>(edit, "txtUsername").Text = "operator";
+                Ui.Find<TextBox>(edit, "txtPassword").Text = "op";
+                Ui.Find<CheckBox>(edit, "chkLearn").CheckState = CheckState.Checked;
                 edit.ValidateChildren();
-                Find<Button>(edit, "_btnOK").PerformClick();
+                Ui.Find<Button>(edit, "_btnOK").PerformClick();
             });
             Ui.WaitFor(() => edit.IsDisposed && list.Items.Cast<ListViewItem>().Any(i => i.Text == "operator"));
             Assert.False(Ui.Run(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")));
@@ -173,18 +163,18 @@ namespace ForceView.Tests
             Ui.Run(() =>
             {
                 list.Items.Cast<ListViewItem>().First(i => i.Text == "operator").Selected = true;
-                Find<Button>(manager, "_btnEdit").PerformClick();
-                Find<CheckBox>(manager, "chkCounters").CheckState = CheckState.Checked;
-                Find<Button>(manager, "_btnEditApply").PerformClick();
+                Ui.Find<Button>(manager, "_btnEdit").PerformClick();
+                Ui.Find<CheckBox>(manager, "chkCounters").CheckState = CheckState.Checked;
+                Ui.Find<Button>(manager, "_btnEditApply").PerformClick();
             });
             foreach (string user in new[] { "admin", "default" })
             {
                 Ui.Run(() => list.Items.Cast<ListViewItem>().First(i => i.Text == user).Selected = true);
-                Ui.Post(Find<Button>(manager, "_btnRemove").PerformClick);
+                Ui.Post(Ui.Find<Button>(manager, "_btnRemove").PerformClick);
                 Ui.AnswerMessage(DialogResult.Yes);
                 Assert.Equal("The " + user + " user cannot be removed.", Ui.AnswerMessage());
             }
-            Ui.Run(() => Find<Button>(manager, "_btnClose").PerformClick());
+            Ui.Run(() => Ui.Find<Button>(manager, "_btnClose").PerformClick());
             Ui.WaitFor(() => manager.IsDisposed);
 
             SignIn("operator", "op");
@@ -207,12 +197,12 @@ namespace ForceView.Tests
             Ui.Post(Ui.Menu("Tools", Program.RM.GetString("MDI_SecurityManager")).PerformClick);
             AnswerSignIn("admin", AdminPassword);
             manager = Ui.WaitForForm<UserManager>();
-            list = Find<ListView>(manager, "_listview");
+            list = Ui.Find<ListView>(manager, "_listview");
             Ui.Run(() => list.Items.Cast<ListViewItem>().First(i => i.Text == "operator").Selected = true);
-            Ui.Post(Find<Button>(manager, "_btnRemove").PerformClick);
+            Ui.Post(Ui.Find<Button>(manager, "_btnRemove").PerformClick);
             Ui.AnswerMessage(DialogResult.Yes);
             Ui.WaitFor(() => list.Items.Cast<ListViewItem>().All(i => i.Text != "operator"));
-            Ui.Run(() => Find<Button>(manager, "_btnClose").PerformClick());
+            Ui.Run(() => Ui.Find<Button>(manager, "_btnClose").PerformClick());
             Ui.WaitFor(() => manager.IsDisposed);
             Assert.Null(Ui.Run(() => Program.UserDatabase.GetUser("operator")));
         }
@@ -233,36 +223,36 @@ namespace ForceView.Tests
                     Ui.WaitFor(() => model.Channels.All(c => c.Memory.Mode.Mode == Mode.NoLearn));
                     Ui.Post(Ui.Menu("Device", Program.RM.GetString("ATC_AutoToleranceCalculation")).PerformClick);
                     FormATC atc = Ui.WaitForForm<FormATC>();
-                    Ui.Run(() => Find<Button>(atc, "_cmdStart").PerformClick());
+                    Ui.Run(() => Ui.Find<Button>(atc, "_cmdStart").PerformClick());
                     ChannelControl[] ccs = Ui.Run(() => Program.GetAllChannelControls().Where(cc => cc.CfmChannel.CfmModel == model).ToArray());
                     Ui.WaitFor(() => ccs.All(cc => cc.ATCControl != null && cc.CfmChannel.AtcSampleCount >= 3));
                     Assert.StartsWith(Path.Combine(_dir, "ATC_"), model.LogPath);
 
-                    Ui.Post(() => All(ccs[0].ATCControl).OfType<Button>().First(b => b.Text == Program.RM.GetString("ATC_Stop")).PerformClick());
+                    Ui.Post(() => Ui.All(ccs[0].ATCControl).OfType<Button>().First(b => b.Text == Program.RM.GetString("ATC_Stop")).PerformClick());
                     ATCReportForm report = Ui.WaitForForm<ATCReportForm>();
                     CfmChannel chan = ccs[0].CfmChannel;
-                    Assert.Equal(report.ATC_TolPeakHi(chan.MaxPeakValue, chan.MeanPeakValue).ToString("0.0"), Ui.Run(() => Find<Label>(report, "_lblPeakTolU").Text));
+                    Assert.Equal(report.ATC_TolPeakHi(chan.MaxPeakValue, chan.MeanPeakValue).ToString("0.0"), Ui.Run(() => Ui.Find<Label>(report, "_lblPeakTolU").Text));
 
                     // The designer hides the Advanced button (nothing shows it), so its click is raised directly.
-                    Button advanced = Find<Button>(report, "_cmdAdvanced");
+                    Button advanced = Ui.Find<Button>(report, "_cmdAdvanced");
                     Ui.Post(() => typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(advanced, new object[] { EventArgs.Empty }));
                     Assert.Equal(Program.RM.GetString("msg_AnalysisToolNotFound"), Ui.AnswerMessage(DialogResult.Cancel));
 
                     string log = Path.Combine(_dir, "batch.fvdb");
-                    Ui.Post(Find<Button>(report, "_cmdSaveLogAs").PerformClick);
+                    Ui.Post(Ui.Find<Button>(report, "_cmdSaveLogAs").PerformClick);
                     Ui.AnswerFileDialog(log);
                     Ui.WaitFor(() => File.Exists(log));
 
                     string profile = Path.Combine(_dir, "part.profile");
-                    Ui.Post(Find<Button>(report, "_cmdSave").PerformClick);
+                    Ui.Post(Ui.Find<Button>(report, "_cmdSave").PerformClick);
                     Ui.AnswerFileDialog(profile);
                     Ui.AnswerMessage();
                     Assert.Equal("The settings were saved.", Ui.AnswerMessage());
                     Assert.True(File.Exists(profile));
 
-                    Ui.Post(Find<Button>(report, "_cmdRestart").PerformClick);
+                    Ui.Post(Ui.Find<Button>(report, "_cmdRestart").PerformClick);
                     atc = Ui.WaitForForm<FormATC>();
-                    Ui.Run(() => Find<Button>(atc, "_cmdCancel").PerformClick());
+                    Ui.Run(() => Ui.Find<Button>(atc, "_cmdCancel").PerformClick());
                     Ui.WaitFor(() => report.IsDisposed);
                     Assert.True(ccs.All(cc => cc.ATCControl == null && cc.CfmChannel.BatchValue == 0));
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -71,6 +72,18 @@ namespace ForceView.Tests
         public static void Post(Action action)
         {
             Program.MdiParent.BeginInvoke(action);
+        }
+
+        /// <summary>The one control of that name below the root.</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Every control below the root, depth first.</summary>
+        public static IEnumerable<Control> All(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>Waits for an open form of type T that the predicate accepts, and returns it.</summary>
