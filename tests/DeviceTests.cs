@@ -70,7 +70,7 @@ namespace ForceView.Tests
                 Assert.Equal(2, model.ChannelCount);
                 IChannelSettings cs = model.Channels[1].ReadChannelSettings();
                 Assert.Equal(2, cs.Channel);
-                Assert.Equal(50000u, cs.SensorRange);
+                Assert.Equal(20000u, cs.SensorRange);
             }
         }
 

@@ -279,6 +279,8 @@ namespace ForceView.Tests
                 Ui.WaitFor(() => uint.Parse(counters[0].Text) + uint.Parse(counters[1].Text) >= 2);
                 Ui.WaitFor(() => ((TrendGraphState)channel.Trends[0].State).Readings.Count >= 2);
                 Ui.WaitFor(() => channel.Memory.RunCurve == channel.CurveImage.RunCurve && channel.Memory.RunCurve.CtrPass.ToString() == counters[0].Text);
+                ChannelControl second = Ui.Run(() => Get<List<ChannelControl>>(_form, "ChannelControls").First(c => c.CfmChannel == Channel(2)));
+                Assert.All(Ui.Run(() => Get<Label[]>(second.CounterControl, "_titles").Select(l => l.Text).ToArray()), text => Assert.EndsWith(":", text));
             }
         }
 
@@ -343,12 +345,18 @@ namespace ForceView.Tests
             using (ConnectEthernet())
             {
                 Learn("_tsLearn", 1);
+                Dictionary<string, Control> pages;
+                SettingsForm form = OpenConfig(out pages);
+                Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 uint before = DragPeakTolerance();
 
                 Ui.AnswerMessage(DialogResult.Yes);
 
                 Ui.WaitFor(() => Channel(1).Memory.ChannelSettings.TolGPeakUpper != before);
                 Assert.Equal(Channel(1).Memory.ChannelSettings.TolGPeakUpper, DeviceSettings(1).TolGPeakUpper);
+                form = OpenConfig(out pages);
+                Assert.Equal(DeviceSettings(1).TolGPeakUpper / 10m, Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh").Value));
+                Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
             }
         }
 
@@ -406,7 +414,7 @@ namespace ForceView.Tests
             { "GrossTolerancesControl", Tuple.Create("_numPeakHigh", (object)7.5m) },
             { "SigmaTolerancesControl", Tuple.Create("_numSigmaLimit", (object)3.5m) },
             { "AtrSettingsControl", Tuple.Create("_chkATR", (object)true) },
-            { "ChannelSettingsControl", Tuple.Create("_numRange", (object)20000m) },
+            { "ChannelSettingsControl", Tuple.Create("_numRange", (object)10000m) },
             { "LearnParametersControl", Tuple.Create("_numMinCycles", (object)4m) },
             { "MachineControlControl", Tuple.Create("_numGross", (object)2m) },
             { "MachineInterfaceControl", Tuple.Create("_numOKDelay", (object)10m) },
@@ -446,11 +454,14 @@ namespace ForceView.Tests
                 }
                 Apply(form);
 
+                // The dialog shows the settings read back; basic mode is shown device-wide from whichever
+                // channel's settings came last, so the device's channel 1 is asked for it.
                 form = OpenConfig(out pages);
-                foreach (var change in Changes)
+                foreach (var change in Changes.Where(c => c.Key != "BasicAdvancedControl"))
                     Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Ui.Find<Control>(pages[change.Key], change.Value.Item1))));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 Assert.Equal(75u, DeviceSettings(1).TolGPeakUpper);
+                Assert.True(DeviceSettings(1).BasicModeEnabled);
             }
         }
 

@@ -55,7 +55,7 @@ namespace ForceView.Tests
         }
 
         /// <summary>Waits up to 20 s for the stand-in to print a line containing the text.</summary>
-        private string WaitFor(string text)
+        public string WaitFor(string text)
         {
             string line;
             do

@@ -663,6 +663,7 @@ namespace ForceView
             channel.Trends[2].Dragged += OnDraggedVRegion;
 
             var cc = new ChannelControl(this, channel);
+            cc.Translate(Program.RM, ResourceManager.CultureInfo);
             cc.Dock = DockStyle.Fill;
             // Keeps _channelControls in step with the tabs. A control disposed with its tab page
             // leaves the list.

@@ -108,7 +108,8 @@ namespace ForceView
                 AutoConnect ac = model.Registry.AC;
                 if (ac.Enabled)
                 {
-                    form.SetConnection(model, ToConnectEventArgs(ac), true);
+                    // Connects once the main window is shown, so the device window has its handle to invoke on.
+                    _mdiparent.Shown += delegate { form.SetConnection(model, ToConnectEventArgs(ac), true); };
                 }
             }
             _ports = PortList();
@@ -489,6 +490,7 @@ namespace ForceView
         public static void CommOffline(ToolStripDropDownButton button, ConnectHandlers handlers)
         {
             button.DropDownItems.Clear();
+            button.Text = RM.GetString("DF_Connection");
             button.DropDownItems.Add(new ToolStripMenuItem("Ethernet...", null, handlers.Ethernet));
             foreach (string port in SerialPort.GetPortNames())
             {

@@ -402,6 +402,8 @@ namespace ForceView
             _isCfm1000 = model.Memory.Id.BoardID == BoardId.Cfm1000;
      
             InitShowDialogMemory();
+            // No channel's controls hold edits yet, so the settings just read are not overwritten.
+            _previousIndex = -1;
 
             _tabChannels.TabPages.Clear();
             foreach (CfmChannel channel in _model.Channels)

@@ -61,10 +61,11 @@ namespace CfmDevice
             "ShutdownTimerDuration", 44, 4, "AuxRelayState", 50, 1, "AuxRelayDuration", 55, 4);
 
         // Values of ChannelSettings.SetDefault (enums by declaration order: FallingEdge = 1), the
-        // learn values of DeviceSettings.SetDefault for the NT layout, and gross peak analysis on.
+        // learn values of DeviceSettings.SetDefault for the NT layout, and gross peak analysis on;
+        // the sensor range is one that the channel settings page accepts (250 to 25000).
         public static readonly (string, int)[] ChannelDefaults =
         {
-            ("Enabled", 1), ("SensorRange", 50000), ("TrigPreTrigTime", 10), ("TrigDurationTime", 80),
+            ("Enabled", 1), ("SensorRange", 20000), ("TrigPreTrigTime", 10), ("TrigDurationTime", 80),
             ("TrigIntStartLevel", 8), ("TrigIntFilter", 15), ("GrossAnaEnabled", 1), ("PeakSampsToAvg", 10),
             ("AreaLimitUpper", 85), ("AreaLimitLower", 25), ("AFactLimit1", 30), ("AFactLimit2", 75),
             ("AlignmentHeight", 75), ("AlignmentSlope", 1), ("TolGPeakLower", 60), ("TolGPeakUpper", 60),
