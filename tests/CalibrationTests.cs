@@ -133,11 +133,11 @@ namespace ForceView.Tests
             return Ui.WaitForForm<CalibInfoForm>();
         }
 
-        /// <summary>Opens the calibration of channel 1 of the record, answering Yes to clearing the device's calibration.</summary>
-        private static CalibrationForm StartCalibration(CalibInfoForm info, string serial)
+        /// <summary>Opens the calibration of the channel of the record, answering Yes to clearing the device's calibration.</summary>
+        private static CalibrationForm StartCalibration(CalibInfoForm info, string serial, int channel = 1)
         {
             Ui.Run(() => Ui.Find<ComboBox>(info, "_cboCfmSerNo").Text = serial);
-            Click(info, "_cmdCalPress1");
+            Click(info, "_cmdCalPress" + channel);
             Ui.AnswerMessage(DialogResult.Yes);
             return Ui.WaitForForm<CalibrationForm>();
         }
@@ -205,12 +205,12 @@ namespace ForceView.Tests
         [Fact]
         public void CalibratingAPressWritesSlopeAndInterceptToTheDevice()
         {
-            CfmChannel channel = _device.Model.Channels[0];
+            CfmChannel channel = _device.Model.Channels[1];
             string date;
             Assert.True(channel.WriteCalibration(12345, 67, "2020-01-01", 0, out date));
             CalibInfoForm info = Open();
 
-            CalibrationForm form = StartCalibration(info, "CAL/1");
+            CalibrationForm form = StartCalibration(info, "CAL/1", 2);
             int slope, intercept, days;
             Assert.True(channel.ReadCalibration(out slope, out intercept, out days, out date));
             Assert.Equal(new[] { 0, 0 }, new[] { slope, intercept });
@@ -222,9 +222,12 @@ namespace ForceView.Tests
             Assert.Equal((int)Math.Round(3600 - cfm[2] * m), intercept);
 
             Ui.Run(() => Ui.Find<Button>(form, "_cmdClose").PerformClick());
-            Label state = Ui.Find<Label>(info, "_lblLastCalDate");
+            Label state = Ui.Find<Label>(info, "_lblLastCalDate2");
             Ui.WaitFor(() => state.Text == Program.RM.GetString("Cal_Calibrated"));
             Assert.True(channel.IsCalibrated);
+            string record = File.ReadAllText(Path.Combine(_dir, "CFM_SN_CAL-1.xml"));
+            Assert.Contains("<IsCalibComplete2>true</IsCalibComplete2>", record);
+            Assert.Contains("<IsCalibComplete1>false</IsCalibComplete1>", record);
         }
 
         [Fact]

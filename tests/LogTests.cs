@@ -290,6 +290,15 @@ namespace ForceView.Tests
                 Assert.Equal("0003/" + count.ToString("0000"), Ui.Run(() => Ui.Find<Label>(settings, "_lblLogCount").Text));
                 Ui.Run(() => Ui.Find<Button>(settings, "_btnCancel").PerformClick());
 
+                // The pause box follows the channel tab: paused on channel 1, not on channel 2.
+                CheckBox pause = Ui.Run(() => Ui.Find<CheckBox>(viewer, "_chkPauseRefresh"));
+                TabControl tabs = Ui.Run(() => Ui.Find<TabControl>(viewer, "_tabChannels"));
+                Ui.Run(() => { pause.Checked = true; tabs.SelectedIndex = 1; });
+                Assert.False(Ui.Run(() => pause.Checked));
+                Ui.Run(() => tabs.SelectedIndex = 0);
+                Assert.True(Ui.Run(() => pause.Checked));
+                Ui.Run(() => pause.Checked = false);
+
                 // Bound to the device, the viewer sends the learn curve, then run curves stepping on, by hand and by its timer.
                 var sent = new List<string>();
                 model.Connection.RawDataSent += (s, e) => { lock (sent) sent.Add(Encoding.ASCII.GetString(e.Bytes, e.Offset, e.Count)); };

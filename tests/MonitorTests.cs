@@ -171,6 +171,18 @@ namespace ForceView.Tests
             Assert.Equal(Program.RM.GetString("RT_msgSettingsSent"), Ui.AnswerMessage());
             Assert.Equal(trigger, (int)channel.ReadChannelSettings().TrigIntStartLevel);
 
+            // System > Save Data keeps the capture's time, and Load Data shows that time again.
+            string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".realtime");
+            string time = Ui.Run(() => Field<TextBox>(rt, "_txtTimestamp").Text = new DateTime(2020, 1, 2, 3, 4, 5).ToString());
+            Ui.Post(() => Field<ToolStripMenuItem>(rt, "_mSystemSave").PerformClick());
+            Ui.AnswerFileDialog(saved);
+            Ui.WaitFor(() => File.Exists(saved));
+            Ui.Run(() => Field<TextBox>(rt, "_txtTimestamp").Text = "");
+            Ui.Post(() => Field<ToolStripMenuItem>(rt, "_mSystemLoad").PerformClick());
+            Ui.AnswerFileDialog(saved);
+            Ui.WaitFor(() => Field<TextBox>(rt, "_txtTimestamp").Text == time);
+            File.Delete(saved);
+
             Ui.Run(() => Field<Button>(rt, "_btnClose").PerformClick());
             Assert.True(rt.IsDisposed && preview.IsDisposed);
         }
@@ -225,6 +237,10 @@ namespace ForceView.Tests
                 ((Button)nf.Controls.Find("_btnOK", true)[0]).PerformClick();
             });
             Ui.WaitFor(() => names()[2].EndsWith("3: Slow"));
+            // Save to Folder writes the profile into the folder, whose list shows the file names.
+            Ui.Post(() => ((ToolStripDropDownButton)strip.Items[2]).DropDownItems[2].PerformClick());
+            Ui.WaitFor(() => File.Exists(Path.Combine(dir, "Slow.profile")));
+            Ui.Run(() => Assert.Equal(new[] { "Fast.profile", "Slow.profile" }, Field<ListBox>(pf, "_lstdir").Items.Cast<object>().Select(Field<ListBox>(pf, "_lstdir").GetItemText).OrderBy(n => n)));
 
             string list = Path.Combine(dir, "all.profiles");
             Ui.Post(() => Field<ToolStripButton>(pf, "_tsSaveList").PerformClick());

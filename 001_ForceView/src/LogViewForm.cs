@@ -738,6 +738,7 @@ namespace ForceView
             _tabChannels.SelectedIndex = 0;
             _tabChannels.Size = new Size(830, 499);
             _tabChannels.TabIndex = 0;
+            _tabChannels.SelectedIndexChanged += OnSelectedTabChanged;
 
             // _toolStripMain
             _toolStripMain.Dock = DockStyle.None;

@@ -16,7 +16,7 @@ namespace ForceView
         private readonly Label _lblDragDrop = new Label { Location = new Point(316, 8), AutoSize = true };
         private readonly ProgressBar _progress = new ProgressBar { Width = 270 };
         private readonly ToolStrip _toolstrip = new ToolStrip { Dock = DockStyle.Fill, LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow, AllowDrop = true };
-        private readonly ListBox _lstdir = new ListBox { Size = new Size(300, 450) };
+        private readonly ListBox _lstdir = new ListBox { Size = new Size(300, 450), FormattingEnabled = true };
         private readonly TextBox _txtdir = new TextBox { Width = 215, ReadOnly = true };
         private readonly Button _btnClose = new Button { Location = new Point(557, 556) };
         private readonly Button _btnBrowse = new Button();

@@ -491,8 +491,17 @@ namespace Talrenix.Cfm.Calibration
                     CalibrationDate = commandResponse;
 					MessageBox.Show(CfmOps.RM.GetString("msg_CalibrateSuccess"), "ForceView", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-					_calibrate.CalibrationInfo.LastCalibDate1 = DateTime.Now;
-					_calibrate.CalibrationInfo.IsCalibComplete1 = true;
+					// The record's sensors 1 and 2 are the device's channels 1 and 2.
+					if (_cfmChannel.Number == 2)
+					{
+						_calibrate.CalibrationInfo.LastCalibDate2 = DateTime.Now;
+						_calibrate.CalibrationInfo.IsCalibComplete2 = true;
+					}
+					else
+					{
+						_calibrate.CalibrationInfo.LastCalibDate1 = DateTime.Now;
+						_calibrate.CalibrationInfo.IsCalibComplete1 = true;
+					}
 
 					// Now reset the table, so we are ready to scan a new calibration
 					OnClearData(null, null);

@@ -466,11 +466,11 @@ namespace Talrenix.Cfm.Controller
 
 			if (Directory.Exists(_txtdir.Text))
 			{
-				// Only the profile name is checked, but the whole path is tested; a folder name
-				// containing ':' or '\' also fails, since both are invalid file name characters.
+				// Only the profile name is checked; the folder path holds separators, which are
+				// invalid file name characters.
 				string s = _txtdir.Text + '\\' + name + ".profile";
 
-				if (IsValidPath(s))
+				if (IsValidPath(name))
 				{
 					CfmFiles.SaveSettings(s, _model.CfmType, pe.ProfileConfig.Settings);
 					// Refreshes the folder list so the new file shows without waiting for the

@@ -725,9 +725,11 @@ namespace Talrenix.Cfm.Controller
                     string description;
                     CfmFiles.LoadRealtime(dialog.FileName, out time, out description, out _info, out _packets, out _configs);
                     // The configuration list is filled before the views are built. Building the
-                    // views loads the configurations into the detailed view.
+                    // views loads the configurations into the detailed view and stamps the current
+                    // time, so the loaded time is shown again after it.
                     RealtimeLoaded(time, description);
                     InitializeRealtimeControls();
+                    _txtTimestamp.Text = time.ToString();
                 }
             }
         }
