@@ -86,22 +86,39 @@ namespace ForceView.Tests
             Assert.True(int.Parse(peak) > 0);
         }
 
+        /// <summary>Takes events from the queue, up to 20 s, until this one of the device and channel comes.</summary>
+        private void WaitForEvent(EventCode wanted, int wantedId, int wantedChannel)
+        {
+            var queued = EventWaitHandle.OpenExisting(_events.HandleName);
+            DateTime end = DateTime.Now.AddSeconds(20);
+            EventCode code = EventCode.None;
+            int id = 0, channel = 0;
+            while (!(code == wanted && id == wantedId && channel == wantedChannel) && DateTime.Now < end)
+            {
+                queued.WaitOne(1000);
+                _events.GetEventCode(out code, out id, out channel);
+            }
+            Assert.Equal(wanted, code);
+        }
+
         [Fact]
         public void LearnStartedThroughTheDeviceManagerEndsInLearnSuccess()
         {
             Assert.True(_devices.StartLearn(Id, 1));
 
-            var queued = EventWaitHandle.OpenExisting(_events.HandleName);
-            DateTime end = DateTime.Now.AddSeconds(20);
-            EventCode code = EventCode.None;
-            int id = 0, channel = 0;
-            while (!(code == EventCode.LearnSuccess && id == Id && channel == 1) && DateTime.Now < end)
-            {
-                queued.WaitOne(1000);
-                _events.GetEventCode(out code, out id, out channel);
-            }
-            Assert.Equal(EventCode.LearnSuccess, code);
+            WaitForEvent(EventCode.LearnSuccess, Id, 1);
             Assert.True(_devices.IsLearned(Id, 1));
+        }
+
+        /// <summary>View, Popup Mode is reported as EnterPopupMode, and a mini view's expand button as ShowFormClick.</summary>
+        [Fact]
+        public void PopupModeEnteredAndLeftIsReported()
+        {
+            Ui.Run(() => ((MainForm)Program.MdiParent).PerformPopup());
+            WaitForEvent(EventCode.EnterPopupMode, 0, 0);
+
+            Ui.Run(() => Ui.Find<Button>(Application.OpenForms.OfType<PopupForm>().First(f => f.Visible), "_btnExpand").PerformClick());
+            WaitForEvent(EventCode.ShowFormClick, 0, 0);
         }
 
         [Fact]

@@ -113,9 +113,9 @@ namespace ForceView
             }));
         }
 
+        /// <summary>Closes the main window, which queues ApplicationExit.</summary>
         public void ShutDown()
         {
-            Interop2.TriggerEvent(EventCode.ApplicationExit);
             Program.MdiParent.BeginInvoke((MethodInvoker)(() =>
             {
                 foreach (DeviceForm form in Program.DeviceForms())

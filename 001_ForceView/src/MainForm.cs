@@ -209,6 +209,10 @@ namespace ForceView
                 Program.ShowAllPopups(true);
                 Program.Settings.IsPopupModeEnabled = true;
                 Program.Settings.Save();
+                if (ForceViewRegistry.Interop || ForceViewRegistry.Interop2)
+                {
+                    Interop2.TriggerEvent(Talrenix.Cfm.Interop2.EventCode.EnterPopupMode);
+                }
             }
             WindowState = FormWindowState.Minimized;
         }

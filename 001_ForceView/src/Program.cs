@@ -120,6 +120,7 @@ namespace ForceView
             if (ForceViewRegistry.Interop || ForceViewRegistry.Interop2)
             {
                 _mdiparent.Shown += delegate { Interop2.TriggerEvent(Talrenix.Cfm.Interop2.EventCode.ApplicationStart); };
+                _mdiparent.FormClosed += delegate { Interop2.TriggerEvent(Talrenix.Cfm.Interop2.EventCode.ApplicationExit); };
             }
             Application.Run(_mdiparent);
 
