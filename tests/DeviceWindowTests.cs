@@ -153,10 +153,10 @@ namespace ForceView.Tests
                 && _model.Channels.All(c => c.Memory.ChannelSettings != null && c.Memory.ChannelSettings != kept && c.Memory.RunCurve != null));
         }
 
-        /// <summary>Ethernet... in the connection drop-down and the stand-in's address.</summary>
-        private StandIn ConnectEthernet()
+        /// <summary>Ethernet... in the connection drop-down and the address of a stand-in with these options.</summary>
+        private StandIn ConnectEthernet(string options = "")
         {
-            var device = new StandIn();
+            var device = new StandIn(false, options);
             Connect(() =>
             {
                 Ui.Post(() => CommItems().First(i => i.Text == "Ethernet...").PerformClick());
@@ -401,6 +401,18 @@ namespace ForceView.Tests
             Apply(form);
         }
 
+        /// <summary>Export to CSV of the configuration dialog; returns the file's text.</summary>
+        private string ExportCsv(SettingsForm form)
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "fv-" + Guid.NewGuid().ToString("N") + ".csv");
+            Ui.Post(() => Get<ToolStripItem>(form, "_tsExportCsv").PerformClick());
+            Ui.AnswerFileDialog(csv);
+            Ui.AnswerMessage();
+            string text = File.ReadAllText(csv);
+            File.Delete(csv);
+            return text;
+        }
+
         private void Apply(SettingsForm form)
         {
             Ui.Run(() => Get<Button>(form, "_btnSave").PerformClick());
@@ -459,9 +471,29 @@ namespace ForceView.Tests
                 form = OpenConfig(out pages);
                 foreach (var change in Changes.Where(c => c.Key != "BasicAdvancedControl"))
                     Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Ui.Find<Control>(pages[change.Key], change.Value.Item1))));
+                Assert.Contains(Ui.Run(() => Ui.Find<Label>(pages["MachineInterfaceControl"], "_lblChopperStation").Text), ExportCsv(form));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 Assert.Equal(75u, DeviceSettings(1).TolGPeakUpper);
                 Assert.True(DeviceSettings(1).BasicModeEnabled);
+            }
+        }
+
+        /// <summary>
+        /// A 2100 of the region analysis style gets the region analysis page; the dialog exports
+        /// its interface pages too, and an Apply without edits keeps the device's values.
+        /// </summary>
+        [Fact]
+        public void RegionStyleDeviceGetsTheRegionPageAndKeepsItsValuesOnApply()
+        {
+            using (ConnectEthernet(" --model 2100 --analysis region"))
+            {
+                Dictionary<string, Control> pages;
+                SettingsForm form = OpenConfig(out pages);
+                Assert.Contains("RegionAnalysisControl", pages.Keys);
+                Assert.DoesNotContain("SignatureAnalysisControl", pages.Keys);
+                Assert.Contains(Program.RM.GetString("IO_OS_ExtraFunction"), ExportCsv(form));
+                Apply(form);
+                Assert.Equal(10, DeviceSettings(1).PeakSampsToAvg);
             }
         }
 

@@ -295,6 +295,19 @@ namespace ForceView.Tests
                 TabControl tabs = Ui.Run(() => Ui.Find<TabControl>(viewer, "_tabChannels"));
                 Ui.Run(() => { pause.Checked = true; tabs.SelectedIndex = 1; });
                 Assert.False(Ui.Run(() => pause.Checked));
+
+                // On channel 2's tab, Config shows and exports channel 2's record.
+                int record = Ui.Run(() => Ui.Find<HScrollBar>(channels[1], "_hScroll").Value);
+                Ui.Post(Item(viewer, "_tsConfig").PerformClick);
+                settings = Ui.WaitForForm<SettingsForm>();
+                string csv = Path.Combine(_dir, "record.csv");
+                Ui.Post(Item(settings, "_tsExportCsv").PerformClick);
+                Ui.AnswerFileDialog(csv);
+                Ui.AnswerMessage();
+                string[] lines = File.ReadAllLines(csv);
+                Assert.Contains("Channel Number, 2", lines);
+                Assert.Contains("Log record ID, " + entries.Where(e => e.ChannelSettings.Channel == 2).ElementAt(record - 1).Id, lines);
+                Ui.Run(() => Ui.Find<Button>(settings, "_btnCancel").PerformClick());
                 Ui.Run(() => tabs.SelectedIndex = 0);
                 Assert.True(Ui.Run(() => pause.Checked));
                 Ui.Run(() => pause.Checked = false);

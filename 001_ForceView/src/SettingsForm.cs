@@ -216,6 +216,7 @@ namespace ForceView
                 if (_tabChannels.SelectedIndex >= 0 && _tabChannels.SelectedIndex < _model.ChannelCount)
                 {
                     _logentries = _model.Channels[_tabChannels.SelectedIndex].LoggedEntries;
+                    Channel = _tabChannels.SelectedIndex;
 
                     // LargeChange is a tenth of the entry count, and Maximum adds it back so the
                     // thumb can still reach the last entry. With 25 entries, LargeChange is 2 and
@@ -577,11 +578,13 @@ namespace ForceView
             InitShowDialog(model);
 
             _tabChannels.SelectedIndex = channelIndex;
+            // The chosen channel's entries, scroll range and number are taken before its record is
+            // loaded.
+            OnChannelChanged(null, null);
             // Setting Value raises ValueChanged when it differs, so OnScrollChanged loads that log
             // record.
             _scrollbar.Value = logentry;
 
-            _logentries = model.Channels[channelIndex].LoggedEntries;
             // Loading a file is disabled while browsing a logged record.
             _tsLoadConfig.Enabled = false;
             return base.ShowDialog();

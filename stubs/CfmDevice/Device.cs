@@ -58,7 +58,7 @@ namespace CfmDevice
         public static readonly Dictionary<string, int[]> Sh = Table(
             "Channel", 0, 1, "OKRelayAssignment", 1, 1, "SDRelayAssignment", 3, 1, "SDRelayState", 4, 1,
             "OKDuration", 11, 4, "ShutdownResetMethod", 15, 2, "ChopRelayDuration", 22, 4,
-            "ShutdownTimerDuration", 44, 4, "AuxRelayState", 50, 1, "AuxRelayDuration", 55, 4);
+            "ChopStation", 26, 1, "ShutdownTimerDuration", 44, 4, "AuxRelayState", 50, 1, "AuxRelayDuration", 55, 4);
 
         // Values of ChannelSettings.SetDefault (enums by declaration order: FallingEdge = 1), the
         // learn values of DeviceSettings.SetDefault for the NT layout, and gross peak analysis on;
@@ -87,11 +87,12 @@ namespace CfmDevice
             ("ProportEdge", 1), ("AtrSampleRate", 1), ("AtrCalcRate", 3),
         };
 
-        // HardwareSettings.SetDefault (SDRelayState NC = 1, ShutdownResetMethod Timer = 3).
+        // HardwareSettings.SetDefault (SDRelayState NC = 1, ShutdownResetMethod Timer = 3), and chop
+        // station 1, the first that the machine interface page lists.
         public static readonly (string, int)[] HardwareDefaults =
         {
             ("SDRelayAssignment", 1), ("SDRelayState", 1), ("OKDuration", 250), ("ShutdownResetMethod", 3),
-            ("ShutdownTimerDuration", 250), ("ChopRelayDuration", 250), ("AuxRelayDuration", 250),
+            ("ShutdownTimerDuration", 250), ("ChopRelayDuration", 250), ("AuxRelayDuration", 250), ("ChopStation", 1),
         };
 
         public static StringBuilder Make(int length, Dictionary<string, int[]> layout, IEnumerable<(string, int)> values)
@@ -201,15 +202,16 @@ namespace CfmDevice
         readonly SortedDictionary<int, string[]> _profiles = new SortedDictionary<int, string[]>();
         readonly string[] _inputs = new string[InputCount], _outputs = new string[OutputCount];
         readonly int _model, _interval, _sweep;
-        readonly bool _nt;
+        readonly bool _nt, _region;
         StringBuilder _device;
         string _serial, _mac = "000000000000";
         Capture _capture;
 
-        public Device(int model, int channels, int interval, int sweep)
+        public Device(int model, int channels, int interval, int sweep, bool region)
         {
             _model = model;
             _nt = model == 2100;
+            _region = region;
             _interval = interval;
             _sweep = sweep;
             _serial = "CFM" + model + "-" + channels;
@@ -331,7 +333,7 @@ namespace CfmDevice
             switch (cmd)
             {
                 case "ID":
-                    link.Text("ID", Firmware + "24" + (_nt ? "01" : "00") + "0");
+                    link.Text("ID", Firmware + "24" + (_nt ? "01" : "00") + (_region ? "1" : "0"));
                     break;
                 case "QD":
                 case "DQ":

@@ -16,7 +16,7 @@ namespace CfmDevice
         public static int Main(string[] args)
         {
             int model = 4000, channels = 2, port = 0, interval = 1000, sweep = 0;
-            string serial = null;
+            string serial = null, analysis = "peak";
             try
             {
                 for (int i = 0; i < args.Length; i += 2)
@@ -30,19 +30,20 @@ namespace CfmDevice
                         case "--serial": serial = value; break;
                         case "--interval": interval = int.Parse(value); break;
                         case "--sweep": sweep = int.Parse(value); break;
+                        case "--analysis": analysis = value; break;
                         default: throw new ArgumentException(args[i]);
                     }
                 }
-                if (model != 2100 && model != 4000 || channels < 1 || channels > 15 || interval < 2 || sweep < 0 || sweep == 1)
+                if (model != 2100 && model != 4000 || channels < 1 || channels > 15 || interval < 2 || sweep < 0 || sweep == 1 || analysis != "peak" && analysis != "region")
                     throw new ArgumentException();
             }
             catch (Exception)
             {
-                Console.Error.WriteLine("usage: CfmDevice.exe [--model 2100|4000] [--channels 1-15] [--port P] [--serial PATH] [--interval MS] [--sweep STROKES]");
+                Console.Error.WriteLine("usage: CfmDevice.exe [--model 2100|4000] [--channels 1-15] [--port P] [--serial PATH] [--interval MS] [--sweep STROKES] [--analysis peak|region]");
                 return 2;
             }
 
-            var device = new Device(model, channels, interval, sweep);
+            var device = new Device(model, channels, interval, sweep, analysis == "region");
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("CFM {0} stand-in, {1} channels, listening on 127.0.0.1:{2}", model, channels, ((IPEndPoint)listener.LocalEndpoint).Port);

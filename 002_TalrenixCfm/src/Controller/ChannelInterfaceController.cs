@@ -296,7 +296,7 @@ namespace Talrenix.Cfm.Controller
         {
             string[,] ret = new string[7, 2];
 
-            ret[0, 0] = _lblExtraFunction.Text;
+            ret[0, 0] = _chkOverUnderOpt.Text;
             ret[0, 1] = _chkOverUnderOpt.Checked.ToString();
             ret[1, 0] = _lblSDReset2100.Text;
             // SelectedItem is non-null here only once the list has items and LoadValues has

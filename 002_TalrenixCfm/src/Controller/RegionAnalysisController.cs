@@ -130,6 +130,10 @@ namespace Talrenix.Cfm.Controller
                 SetValue(_numHCutoff1, cs.AreaLimitLower);
                 SetValue(_numHCutoff2, cs.AreaLimitUpper);
                 SetValue(_numHeight, cs.AlignmentHeight);   
+                SetValue(_numSamples, cs.PeakSampsToAvg);
+                // Only a Cfm2100 has the recalculation rate.
+                if (_cfmType == CfmType.Cfm2100)
+                    SetValue(_numTRecalc, cs.AtrCalcRate);
                 // Select the alignment slope
                 _cbSlope.SelectedItem = cs.AlignmentSlope;
                 // This is evaluated from the settings rather than from the combo, because
