@@ -1747,8 +1747,7 @@ namespace ForceView
                 if (CurrentModel == null || CurrentModel.Channels.Count == 0) return;
                 Program.SaveFileDialog.DefaultExt = "csv";
                 Program.SaveFileDialog.FileName = Program.NameOf(CurrentChannel);
-                string systemDirectory;
-                systemDirectory = Path.GetTempPath();
+                string systemDirectory = Path.GetTempPath();
                 string temp = Path.Combine(systemDirectory, "Temp");
                 Directory.CreateDirectory(temp);
                 Program.SaveFileDialog.InitialDirectory = temp;

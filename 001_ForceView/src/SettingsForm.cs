@@ -412,14 +412,6 @@ namespace ForceView
                 _tabChannels.TabPages.Add(Program.NameOf(channel));
             }
 
-            // The form is reused across devices. A device with fewer channels would leave
-            // _previousIndex past the end of _cs and _hs; for example, an index of 3 with two
-            // channels becomes 1.
-            if (_previousIndex >= _model.Channels.Count)
-            {
-                _previousIndex = _model.Channels.Count - 1;
-            }
-
             _iocontroller = null;
             if (model.CfmType == CfmType.CfmIo && model.State.LogState != CfmLogState.Logging)
             {
