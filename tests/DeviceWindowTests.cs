@@ -401,18 +401,6 @@ namespace ForceView.Tests
             Apply(form);
         }
 
-        /// <summary>Export to CSV of the configuration dialog; returns the file's text.</summary>
-        private string ExportCsv(SettingsForm form)
-        {
-            string csv = Path.Combine(Path.GetTempPath(), "fv-" + Guid.NewGuid().ToString("N") + ".csv");
-            Ui.Post(() => Get<ToolStripItem>(form, "_tsExportCsv").PerformClick());
-            Ui.AnswerFileDialog(csv);
-            Ui.AnswerMessage();
-            string text = File.ReadAllText(csv);
-            File.Delete(csv);
-            return text;
-        }
-
         private void Apply(SettingsForm form)
         {
             Ui.Run(() => Get<Button>(form, "_btnSave").PerformClick());
@@ -471,7 +459,8 @@ namespace ForceView.Tests
                 form = OpenConfig(out pages);
                 foreach (var change in Changes.Where(c => c.Key != "BasicAdvancedControl"))
                     Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Ui.Find<Control>(pages[change.Key], change.Value.Item1))));
-                Assert.Contains(Ui.Run(() => Ui.Find<Label>(pages["MachineInterfaceControl"], "_lblChopperStation").Text), ExportCsv(form));
+                string chopStation = Ui.Run(() => Ui.Find<Label>(pages["MachineInterfaceControl"], "_lblChopperStation").Text);
+                Assert.Contains(Ui.ExportCsv(form), line => line.Contains(chopStation));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 Assert.Equal(75u, DeviceSettings(1).TolGPeakUpper);
                 Assert.True(DeviceSettings(1).BasicModeEnabled);
@@ -491,7 +480,7 @@ namespace ForceView.Tests
                 SettingsForm form = OpenConfig(out pages);
                 Assert.Contains("RegionAnalysisControl", pages.Keys);
                 Assert.DoesNotContain("SignatureAnalysisControl", pages.Keys);
-                Assert.Contains(Program.RM.GetString("IO_OS_ExtraFunction"), ExportCsv(form));
+                Assert.Contains(Ui.ExportCsv(form), line => line.Contains(Program.RM.GetString("IO_OS_ExtraFunction")));
                 Apply(form);
                 Assert.Equal(10, DeviceSettings(1).PeakSampsToAvg);
             }

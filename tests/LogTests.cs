@@ -300,11 +300,7 @@ namespace ForceView.Tests
                 int record = Ui.Run(() => Ui.Find<HScrollBar>(channels[1], "_hScroll").Value);
                 Ui.Post(Item(viewer, "_tsConfig").PerformClick);
                 settings = Ui.WaitForForm<SettingsForm>();
-                string csv = Path.Combine(_dir, "record.csv");
-                Ui.Post(Item(settings, "_tsExportCsv").PerformClick);
-                Ui.AnswerFileDialog(csv);
-                Ui.AnswerMessage();
-                string[] lines = File.ReadAllLines(csv);
+                string[] lines = Ui.ExportCsv(settings);
                 Assert.Contains("Channel Number, 2", lines);
                 Assert.Contains("Log record ID, " + entries.Where(e => e.ChannelSettings.Channel == 2).ElementAt(record - 1).Id, lines);
                 Ui.Run(() => Ui.Find<Button>(settings, "_btnCancel").PerformClick());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -140,6 +141,18 @@ namespace ForceView.Tests
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = path;
                 ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
             });
+        }
+
+        /// <summary>Export to CSV of the configuration dialog into a temporary file; returns its lines.</summary>
+        public static string[] ExportCsv(SettingsForm form)
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "fv-" + Guid.NewGuid().ToString("N") + ".csv");
+            Post(() => ((ToolStripItem)typeof(SettingsForm).GetField("_tsExportCsv", Private).GetValue(form)).PerformClick());
+            AnswerFileDialog(csv);
+            AnswerMessage();
+            string[] lines = File.ReadAllLines(csv);
+            File.Delete(csv);
+            return lines;
         }
     }
 }
