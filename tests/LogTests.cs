@@ -24,8 +24,6 @@ namespace ForceView.Tests
         {
             Ui.Start();
             Directory.CreateDirectory(_dir);
-            // Mono's file dialogs fall back to the desktop folder when the folder they used last is gone.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         }
 
         public void Dispose()

@@ -25,6 +25,8 @@ namespace ForceView.Tests
             if (_thread == null)
             {
                 TestSetup.ConfigurationDir();
+                // Mono's file dialogs open in the desktop folder when they have no folder, or the one they used last is gone.
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 _thread = new Thread(() => Program.Main(args));
                 _thread.SetApartmentState(ApartmentState.STA);
                 _thread.IsBackground = true;

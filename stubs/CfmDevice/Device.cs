@@ -45,7 +45,7 @@ namespace CfmDevice
             "TolGAFactUpper", 57, 4, "TolGPeakMin", 61, 4, "TolGPeakMax", 65, 4, "TolSSigmaLimit", 69, 4,
             "TolSIdleReset", 73, 4, "TolSigMinPeak", 78, 4, "TolSigMinArea", 82, 4, "TolSigMinAFact", 86, 4,
             "ConsFailGross", 90, 1, "ConsFailSigma", 91, 1, "MaxProcDev", 92, 4, "AdcFullScaleValueRaw", 102, 4,
-            "LearnTolerance", 117, 2, "LearnCyclesMin", 119, 2, "LearnCyclesMax", 121, 2, "LearnGain", 123, 2,
+            "TrigExtTimeout", 106, 4, "AtrCalcRate", 115, 2, "LearnTolerance", 117, 2, "LearnCyclesMin", 119, 2, "LearnCyclesMax", 121, 2, "LearnGain", 123, 2,
             "HighInsulationEnabled", 125, 1, "HighInsulationSensitivity", 126, 2, "ConsPassSigma", 138, 1);
 
         // SD: DeviceSettings (33); DS: DeviceSettingsNT (9); SH: HardwareSettings (60).
@@ -61,8 +61,9 @@ namespace CfmDevice
             "ChopStation", 26, 1, "ShutdownTimerDuration", 44, 4, "AuxRelayState", 50, 1, "AuxRelayDuration", 55, 4);
 
         // Values of ChannelSettings.SetDefault (enums by declaration order: FallingEdge = 1), the
-        // learn values of DeviceSettings.SetDefault for the NT layout, and gross peak analysis on;
-        // the sensor range is one that the channel settings page accepts (250 to 25000).
+        // learn values and recalculation rate of DeviceSettings.SetDefault for the NT layout, and gross
+        // peak analysis on; the sensor range (250 to 25000) and external timeout (50 to 5000) are ones
+        // that the configuration pages accept.
         public static readonly (string, int)[] ChannelDefaults =
         {
             ("Enabled", 1), ("SensorRange", 20000), ("TrigPreTrigTime", 10), ("TrigDurationTime", 80),
@@ -77,6 +78,7 @@ namespace CfmDevice
             ("EncStartPoint", 20000), ("EncEndPoint", 20000), ("EncStopPoint", 20000), ("EncTotalCycle", 20000),
             ("HighInsulationEnabled", 1), ("HighInsulationSensitivity", 2), ("BasicModeSensitivity", 10),
             ("LearnTolerance", 30), ("LearnCyclesMin", 5), ("LearnCyclesMax", 16), ("LearnGain", 0),
+            ("TrigExtTimeout", 250), ("AtrCalcRate", 3),
         };
 
         // DeviceSettings.SetDefault (ProportEdge RisingEdge = 1).
