@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Talrenix.Cfm.Library;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +26,9 @@ namespace ForceView.Tests
             if (_thread == null)
             {
                 TestSetup.ConfigurationDir();
+                // Registry files saved by tests without windows would be devices at the program's start; it starts with its one default device.
+                foreach (int id in CfmRegistry.GetDeviceIds())
+                    File.Delete(CfmRegistry.DirPath + id + ".config");
                 // Mono's file dialogs open in the desktop folder when they have no folder, or the one they used last is gone.
                 Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 _thread = new Thread(() => Program.Main(args));
