@@ -26,10 +26,12 @@ namespace ForceView.Tests
             if (_thread == null)
             {
                 TestSetup.ConfigurationDir();
-                // Registry files saved by tests without windows would be devices at the program's start; it starts with its one default device.
+                // Registry files saved by tests without windows would be devices at the program's start;
+                // it starts with its one default device.
                 foreach (int id in CfmRegistry.GetDeviceIds())
                     File.Delete(CfmRegistry.DirPath + id + ".config");
-                // Mono's file dialogs open in the desktop folder when they have no folder, or the one they used last is gone.
+                // Mono's file dialogs open in the desktop folder when they have no folder, or the one they
+                // used last is gone.
                 Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 _thread = new Thread(() => Program.Main(args));
                 _thread.SetApartmentState(ApartmentState.STA);

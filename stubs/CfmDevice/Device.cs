@@ -45,8 +45,9 @@ namespace CfmDevice
             "TolGAFactUpper", 57, 4, "TolGPeakMin", 61, 4, "TolGPeakMax", 65, 4, "TolSSigmaLimit", 69, 4,
             "TolSIdleReset", 73, 4, "TolSigMinPeak", 78, 4, "TolSigMinArea", 82, 4, "TolSigMinAFact", 86, 4,
             "ConsFailGross", 90, 1, "ConsFailSigma", 91, 1, "MaxProcDev", 92, 4, "AdcFullScaleValueRaw", 102, 4,
-            "TrigExtTimeout", 106, 4, "AtrCalcRate", 115, 2, "LearnTolerance", 117, 2, "LearnCyclesMin", 119, 2, "LearnCyclesMax", 121, 2, "LearnGain", 123, 2,
-            "HighInsulationEnabled", 125, 1, "HighInsulationSensitivity", 126, 2, "ConsPassSigma", 138, 1);
+            "TrigExtTimeout", 106, 4, "AtrCalcRate", 115, 2, "LearnTolerance", 117, 2, "LearnCyclesMin", 119, 2,
+            "LearnCyclesMax", 121, 2, "LearnGain", 123, 2, "HighInsulationEnabled", 125, 1,
+            "HighInsulationSensitivity", 126, 2, "ConsPassSigma", 138, 1);
 
         // SD: DeviceSettings (33); DS: DeviceSettingsNT (9); SH: HardwareSettings (60).
         public static readonly Dictionary<string, int[]> Sd = Table(
