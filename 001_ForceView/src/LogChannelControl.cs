@@ -157,6 +157,12 @@ namespace ForceView
             if (e.Cancelled)
                 return;
 
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
+
             var list = e.Result as List<CfmLogEntry>;
             int count = (list != null) ? list.Count : 0;
             LoadLog((List<CfmLogEntry>)list);
