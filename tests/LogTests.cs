@@ -328,6 +328,14 @@ namespace ForceView.Tests
                 Ui.WaitFor(() => sends("R") >= 3 && scroll.Value >= 6);
                 Ui.Run(() => Item(viewer, "_tsStop").PerformClick());
 
+                // Unbinding while the timer runs stops it.
+                Ui.Run(() =>
+                {
+                    Item(viewer, "_tsStart").PerformClick();
+                    ((ToolStripDropDownButton)Item(viewer, "_tsComm")).DropDownItems[0].PerformClick();
+                });
+                Assert.False(Ui.Run(() => ((Timer)typeof(LogViewForm).GetField("_timerStep", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer)).Enabled));
+
                 Ui.Run(viewer.Close);
                 Assert.False(File.Exists(CfmRegistry.DirPath + "0.config"));
                 Disconnect(model);

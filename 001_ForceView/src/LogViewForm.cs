@@ -123,6 +123,7 @@ namespace ForceView
         {
             // The UI resets and the device list is rebuilt before the listeners are removed from
             // the tagged model's connection.
+            _timerStep.Enabled = false;
             ResetToUnbound();
             var item = sender as ToolStripItem;
             var model = item.Tag as CfmDeviceModel;
