@@ -66,6 +66,9 @@ namespace ForceView
             Disposed += (a, b) =>
             {
                 _channel.ObjectParsedInvoked -= OnObjectParsed;
+                _timer.Stop();
+                _timer.Tick -= OnTimerTick;
+                _timer.Dispose();
             };
         }
 
