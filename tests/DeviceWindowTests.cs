@@ -453,6 +453,7 @@ namespace ForceView.Tests
                         Ui.Run(() => ((NumericUpDown)control).Value = (decimal)change.Value.Item2);
                 }
                 Apply(form);
+                Ui.WaitFor(() => Item("_tsStatusLabel").Text == Program.RM.GetString("msg_SettingsWritten"));
 
                 // The dialog shows the settings read back; basic mode is shown device-wide from whichever
                 // channel's settings came last, so the device's channel 1 is asked for it.

@@ -704,6 +704,8 @@ namespace ForceView
             if (changedObjs.Count > 0)
             {
 		        Cursor = Cursors.WaitCursor;
+                if (SettingsSaving != null)
+                    SettingsSaving(new Pair<bool, CfmDeviceModel>(true, _model));
 
                 bool allWritten = true;
                 // Every collected item must derive from Talrenix.Cfm.Protocol.Settings, or the foreach
@@ -740,6 +742,11 @@ namespace ForceView
 
                 if (SettingsSaved != null)
                 {  
+                    SettingsSaved(new Pair<bool, CfmDeviceModel>(allWritten, _model));
+                }
+
+                if (allWritten)
+                {
                     IsModifiedByFile = false;
                 }
 
@@ -1126,7 +1133,7 @@ namespace ForceView
                 c = GetControlAt(_previousControl.Controller.ParentControl, hlpevent.MousePos);
             }
 
-            if (c.Tag != null)
+            if (c.Tag != null && HelpRM.GetString(c.Tag.ToString()) != null)
             {
                 string help = c.Tag.ToString();
                 string book = HelpRM.GetString(help);
