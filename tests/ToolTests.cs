@@ -165,6 +165,8 @@ namespace ForceView.Tests
                 list.Items.Cast<ListViewItem>().First(i => i.Text == "operator").Selected = true;
                 Ui.Find<Button>(manager, "_btnEdit").PerformClick();
                 Ui.Find<CheckBox>(manager, "chkCounters").CheckState = CheckState.Checked;
+                // Leaving the password box untouched, as tabbing through it does, keeps the password.
+                manager.ValidateChildren();
                 Ui.Find<Button>(manager, "_btnEditApply").PerformClick();
             });
             foreach (string user in new[] { "admin", "default" })

@@ -150,7 +150,8 @@ namespace ForceView
 
         protected override void OnPasswordChanged(object sender, System.EventArgs e)
         {
-            _user.Password = txtPassword.Text;
+            if (txtPassword.Text != PasswordHide)
+                _user.Password = txtPassword.Text;
         }
 
         protected override void OnUsernameChanged(object sender, System.EventArgs e)
