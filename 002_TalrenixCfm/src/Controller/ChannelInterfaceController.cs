@@ -301,9 +301,9 @@ namespace Talrenix.Cfm.Controller
             ret[1, 0] = _lblSDReset2100.Text;
             // SelectedItem is non-null here only once the list has items and LoadValues has
             // selected one.
-            ret[1, 1] = _cbSDReset2100.SelectedItem.ToString();
+            ret[1, 1] = Convert.ToString(_cbSDReset2100.SelectedItem);
             ret[2, 0] = _lblSOReset4100.Text;
-            ret[2, 1] = _cbSOReset4100.SelectedItem.ToString();
+            ret[2, 1] = Convert.ToString(_cbSOReset4100.SelectedItem);
             ret[3, 0] = _lblExternalTimeout2100.Text;
             ret[3, 1] = _numExternalTimeout2100.Value.ToString();
             // The shared "consecutive" label is prefixed to each count label to make the row name
