@@ -59,7 +59,7 @@ namespace Talrenix.Cfm.Controller
 					if (cs.SensorMode != SensorMode.UnselectedSensor)
 						_cbUnits.SelectedItem = cs.SensorMode;
 					else
-						_cbUnits.SelectedItem = RangeUnits;
+						_cbUnits.SelectedIndex = -1;
                     _cbRangeUnits.SelectedItem = RangeUnits;
                 }
 				else
