@@ -470,13 +470,18 @@ namespace ForceView.Tests
 
         /// <summary>
         /// A 2100 of the region analysis style gets the region analysis page; the dialog exports
-        /// its interface pages too, and an Apply without edits keeps the device's values.
+        /// its interface pages too, and an Apply without edits keeps the device's values, also a
+        /// learn timeout of 65535 that the page cannot show.
         /// </summary>
         [Fact]
         public void RegionStyleDeviceGetsTheRegionPageAndKeepsItsValuesOnApply()
         {
             using (ConnectEthernet(" --model 2100 --analysis region"))
             {
+                CfmDeviceModel model = Channel(1).CfmModel;
+                IDeviceSettings device = model.ReadDeviceSettings().Clone();
+                device.LearnTimeout = 65535;
+                Assert.True(model.Write(device));
                 Dictionary<string, Control> pages;
                 SettingsForm form = OpenConfig(out pages);
                 Assert.Contains("RegionAnalysisControl", pages.Keys);
@@ -484,6 +489,7 @@ namespace ForceView.Tests
                 Assert.Contains(Ui.ExportCsv(form), line => line.Contains(Program.RM.GetString("IO_OS_ExtraFunction")));
                 Apply(form);
                 Assert.Equal(10, DeviceSettings(1).PeakSampsToAvg);
+                Assert.Equal(65535u, model.ReadDeviceSettings().LearnTimeout);
             }
         }
 

@@ -271,7 +271,8 @@ namespace Talrenix.Cfm.Controller
 			_ds.KeyToLearn = _chkKeyToLearn.Checked;
 			_ds.LearnTimeoutEnable = (byte)(_chkLearnTimeout.Checked ? 1 : 0);
 			// Safe cast: the control keeps the value between 30 and 300.
-			_ds.LearnTimeout = (uint)_numLearnTimeout.Value;
+			if (_ds.LearnTimeout != 65535)
+				_ds.LearnTimeout = (uint)_numLearnTimeout.Value;
 			if (_ds.Modified || isModifiedByFile)
 				list.Add(_ds);
 		}
