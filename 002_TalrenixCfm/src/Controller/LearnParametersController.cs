@@ -27,6 +27,7 @@ namespace Talrenix.Cfm.Controller
         private CheckBox _chkStop;
         private ComboBox _cbGain;
         private Panel _pnl3g;
+        private bool _isCfm4000;
 
         private String _rangeUnits = "LB";
         public String RangeUnits
@@ -129,6 +130,7 @@ namespace Talrenix.Cfm.Controller
 
         protected override void Setup(CfmType type)
         {
+            _isCfm4000 = type == CfmType.Cfm4000;
             _chkStop.Visible = type == CfmType.Cfm4000;
             _chkKey.Visible = type == CfmType.Cfm4000;
             _pnl3g.Visible = type == CfmType.Cfm2100;                
@@ -190,7 +192,7 @@ namespace Talrenix.Cfm.Controller
         }
 
         /// <summary>
-        /// Returns five rows. When the key checkbox is visible, which only happens on a Cfm4000, it
+        /// Returns five rows. On a Cfm4000, where the key checkbox is shown, it
         /// returns six rows instead: the first four plus the key and stop flags, and the max
         /// deviation row is left out.
         /// </summary>
@@ -210,7 +212,7 @@ namespace Talrenix.Cfm.Controller
             values[4, 0] = _lblMaxDev.Text;
             values[4, 1] = _numMaxDev.Value.ToString() + " " + _lblMaxDevUnits.Text;
 
-            if (_chkKey.Visible)
+            if (_isCfm4000)
             {
                 string[,] stepVals = new string[6, 2];
 
