@@ -68,6 +68,9 @@ namespace Talrenix.Cfm.Controller
                 case Library.CfmType.Cfm2000:
                     _grpAux.Parent = null;
                     _grpChopper.Parent = null;
+                    _grpLearnRelay.Parent = parent;
+                    _grpOKRelay.Parent = parent;
+                    _grpSDRelay.Parent = parent;
                     break;
                 // This model keeps no relay group at all, so load and write-back change nothing
                 // for it.
@@ -78,12 +81,12 @@ namespace Talrenix.Cfm.Controller
                     _grpOKRelay.Parent = null;
                     _grpSDRelay.Parent = null;
                     break;
-                // Groups are only reattached for this model. The Cfm2000 case does not restore the
-                // learn, OK and shutdown groups that Cfm2100 removed, so switching between those
-                // models keeps them detached.
                 case Library.CfmType.Cfm4000:
                     _grpAux.Parent = parent;
                     _grpChopper.Parent = parent;
+                    _grpLearnRelay.Parent = parent;
+                    _grpOKRelay.Parent = parent;
+                    _grpSDRelay.Parent = parent;
                     break;
             }
             _cbSDReset.Items.Clear();
