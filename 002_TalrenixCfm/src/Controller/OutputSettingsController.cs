@@ -185,7 +185,7 @@ namespace Talrenix.Cfm.Controller
 				// An empty selection falls back to the enum's zero value before it is copied into
 				// the settings.
 				if (_cmbAssignedChannel.SelectedItem == null) _cmbAssignedChannel.SelectedItem = (Protocol.AssignedChannel)0;
-				if (_cmbOutputMode.SelectedItem == null) _cmbOutputMode.SelectedItem = (Protocol.OutputMode)0;
+				if (_cmbOutputMode.SelectedItem == null) _cmbOutputMode.SelectedItem = _isCFM_Old ? (object)(OutputMode_OLD)0 : (Protocol.OutputMode)0;
 				if (_cmbRelayState.SelectedItem == null) _cmbRelayState.SelectedItem = (Protocol.RelayState)0;
 
 				_os.AssignedChannel = (AssignedChannel)_cmbAssignedChannel.SelectedItem;
