@@ -171,7 +171,8 @@ namespace ForceView.Tests
             Assert.Equal(Program.RM.GetString("RT_msgSettingsSent"), Ui.AnswerMessage());
             Assert.Equal(trigger, (int)channel.ReadChannelSettings().TrigIntStartLevel);
 
-            // System > Save Data keeps the capture's time, and Load Data shows that time again.
+            // System > Save Data keeps the capture's time, and Load Data shows that time again, also
+            // after the height scaling is switched.
             string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".realtime");
             string time = Ui.Run(() => Field<TextBox>(rt, "_txtTimestamp").Text = new DateTime(2020, 1, 2, 3, 4, 5).ToString());
             Ui.Post(() => Field<ToolStripMenuItem>(rt, "_mSystemSave").PerformClick());
@@ -181,6 +182,8 @@ namespace ForceView.Tests
             Ui.Post(() => Field<ToolStripMenuItem>(rt, "_mSystemLoad").PerformClick());
             Ui.AnswerFileDialog(saved);
             Ui.WaitFor(() => Field<TextBox>(rt, "_txtTimestamp").Text == time);
+            Ui.Run(() => Field<CheckBox>(rt, "_chkScaleHeight").CheckState = CheckState.Checked);
+            Assert.Equal(time, Ui.Run(() => Field<TextBox>(rt, "_txtTimestamp").Text));
             File.Delete(saved);
 
             Ui.Run(() => Field<Button>(rt, "_btnClose").PerformClick());

@@ -501,6 +501,7 @@ namespace Talrenix.Cfm.Controller
                         if (response.SamplesRemaining == 0)
                         {
                             OnStop(null, null);
+                            _txtTimestamp.Text = DateTime.Now.ToString();
                             InitializeRealtimeControls();
                         }
                         // Signalling here tells the failsafe thread that a packet arrived, which
@@ -533,7 +534,10 @@ namespace Talrenix.Cfm.Controller
                             if (MessageBox.Show(CfmOps.RM.GetString("RT_msgRecover"),
                                    "ForceView", MessageBoxButtons.YesNoCancel,
                                     MessageBoxIcon.Question) == DialogResult.Yes)
+                            {
+                                _txtTimestamp.Text = DateTime.Now.ToString();
                                 InitializeRealtimeControls();
+                            }
                         });
                     }
                 }
@@ -633,7 +637,6 @@ namespace Talrenix.Cfm.Controller
         /// </summary>
         protected void InitializeRealtimeControls()
         {
-            _txtTimestamp.Text = DateTime.Now.ToString();
             int adc;
 
             CfmOps.Convert(_packets, out _output, out adc);
@@ -725,8 +728,7 @@ namespace Talrenix.Cfm.Controller
                     string description;
                     CfmFiles.LoadRealtime(dialog.FileName, out time, out description, out _info, out _packets, out _configs);
                     // The configuration list is filled before the views are built. Building the
-                    // views loads the configurations into the detailed view and stamps the current
-                    // time, so the loaded time is shown again after it.
+                    // views loads the configurations into the detailed view.
                     RealtimeLoaded(time, description);
                     InitializeRealtimeControls();
                     _txtTimestamp.Text = time.ToString();
