@@ -77,6 +77,28 @@ namespace ForceView.Tests
         }
 
         [Fact]
+        public void RegionAnalysisPageLoadsAV1AboveTheV2OfTheChannelBefore()
+        {
+            Ui.Run(() =>
+            {
+                using (var page = new Settings.RegionAnalysisControl())
+                {
+                    IChannelSettings first = Defaults(), second = Defaults();
+                    first.AFactLimit1 = 20;
+                    first.AFactLimit2 = 30;
+                    second.AFactLimit1 = 60;
+                    second.AFactLimit2 = 80;
+
+                    page.Controller.LoadValues(first, HardwareSettings.Default, DeviceSettings.Default);
+                    page.Controller.LoadValues(second, HardwareSettings.Default, DeviceSettings.Default);
+
+                    Assert.Equal(60m, Ui.Find<NumericUpDown>(page, "_numVCutoff1").Value);
+                    Assert.Equal(80m, Ui.Find<NumericUpDown>(page, "_numVCutoff1").Maximum);
+                }
+            });
+        }
+
+        [Fact]
         public void SignatureCapturePageLeavesTheExternalTriggerOfNtSettingsAlone()
         {
             Ui.Run(() =>

@@ -122,11 +122,12 @@ namespace Talrenix.Cfm.Controller
                 _numVCutoff1.Enabled = _chkVRegion.Checked;
                 _numVCutoff2.Enabled = _numVCutoff1.Enabled || _numHCutoff1.Enabled || _numHCutoff2.Enabled;
                 // Set user changeable values
-                SetValue(_numVCutoff1, cs.AFactLimit1);
-                SetValue(_numVCutoff2, cs.AFactLimit2);
                 // This restores the original maximum before loading, in case it was changed
                 // earlier.
-                _numHCutoff1.Maximum = 98M;
+                _numVCutoff1.Maximum = 98M;
+                SetValue(_numVCutoff1, cs.AFactLimit1);
+                SetValue(_numVCutoff2, cs.AFactLimit2);
+                _numVCutoff1.Maximum = _numVCutoff2.Value;
                 SetValue(_numHCutoff1, cs.AreaLimitLower);
                 SetValue(_numHCutoff2, cs.AreaLimitUpper);
                 SetValue(_numHeight, cs.AlignmentHeight);   
