@@ -152,29 +152,29 @@ namespace Talrenix.Cfm.Controls {
 		}
 		
 		/// <summary>
-		/// Only the password label passes the culture explicitly. chkInterface is not set here and
+		/// Every text is looked up in the given culture. chkInterface is not set here and
 		/// keeps its designer text.
 		/// </summary>
 		public void Translate(ResourceManager resources, System.Globalization.CultureInfo culture) {
 			lblPassword.Text		= resources.GetString("UM_Password", culture);
-			lblUsername.Text		= resources.GetString("UM_Username");
+			lblUsername.Text		= resources.GetString("UM_Username", culture);
 
-			grpFunctions.Text		= resources.GetString("UM_Functionality");
-			grpShowHide.Text		= resources.GetString("UM_Visibility");
+			grpFunctions.Text		= resources.GetString("UM_Functionality", culture);
+			grpShowHide.Text		= resources.GetString("UM_Visibility", culture);
 
-			chkAutogen.Text			= resources.GetString("UM_Autogen");
-			chkConfig.Text			= resources.GetString("UM_Configuration");
-			chkConnection.Text		= resources.GetString("UM_Connection");
-			chkCounters.Text		= resources.GetString("UM_ClearCounters");
-			chkLearn.Text			= resources.GetString("IO_InputTypeLearn");
-			chkMovePopups.Text		= resources.GetString("UM_MovePopups");
-			chkProfiler.Text		= resources.GetString("PF_Profiler");
-			chkProgramOptions.Text	= resources.GetString("UM_ProgramOptions");
-			chkRealtime.Text		= resources.GetString("UM_Realtime");
-			chkResetDefaults.Text	= resources.GetString("UM_ResetDefaults");
-			chkGrossChgLimit.Text	= resources.GetString("UM_GrossChgLimit");
-			chkATCBatchLog.Text		= resources.GetString("UM_ATCBatchLog");
-			chkLearnShow.Text		= resources.GetString("UM_ShowLearnBtn");
+			chkAutogen.Text			= resources.GetString("UM_Autogen", culture);
+			chkConfig.Text			= resources.GetString("UM_Configuration", culture);
+			chkConnection.Text		= resources.GetString("UM_Connection", culture);
+			chkCounters.Text		= resources.GetString("UM_ClearCounters", culture);
+			chkLearn.Text			= resources.GetString("IO_InputTypeLearn", culture);
+			chkMovePopups.Text		= resources.GetString("UM_MovePopups", culture);
+			chkProfiler.Text		= resources.GetString("PF_Profiler", culture);
+			chkProgramOptions.Text	= resources.GetString("UM_ProgramOptions", culture);
+			chkRealtime.Text		= resources.GetString("UM_Realtime", culture);
+			chkResetDefaults.Text	= resources.GetString("UM_ResetDefaults", culture);
+			chkGrossChgLimit.Text	= resources.GetString("UM_GrossChgLimit", culture);
+			chkATCBatchLog.Text		= resources.GetString("UM_ATCBatchLog", culture);
+			chkLearnShow.Text		= resources.GetString("UM_ShowLearnBtn", culture);
 		}
 
 		/// <summary> 
