@@ -114,7 +114,7 @@ namespace Talrenix.Cfm.Controls {
         private void OnExport(object sender, EventArgs e) {
             using (SaveFileDialog sfd = new SaveFileDialog()) {
                 sfd.Filter = "Comma Seperated Value|*.csv";
-                if (sfd.ShowDialog() == DialogResult.OK) {
+                if (_tabControl.SelectedIndex >= 0 && sfd.ShowDialog() == DialogResult.OK) {
                     // Exports the selected tab only and expects its list view to be the page's
                     // first control. Each item becomes one line, with sub-item texts joined by
                     // commas as they are.
