@@ -144,7 +144,22 @@ namespace Talrenix.Cfm.Controls
                     {
                         _entries = null;
                         int version;
-                        _entries = CfmLogger.Read(_logPath, out version);
+                        try
+                        {
+                            _entries = CfmLogger.Read(_logPath, out version);
+                        }
+                        catch (Exception ex)
+                        {
+                            _parent.BeginInvoke(new ThreadStart(() =>
+                            {
+                                _btnBrowseLog.Enabled = true;
+                                _txtLogPath.Text = "";
+                                if (LogEnd != null)
+                                    LogEnd(this, null);
+                                MessageBox.Show(ex.Message, "ForceView", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            }));
+                            return;
+                        }
 
                         _parent.BeginInvoke(new ThreadStart(() =>
                         {
