@@ -328,7 +328,8 @@ namespace Talrenix.Cfm.Imaging
                 }
 
                     // The H band begins at x2, directly after the V band, and runs to HrLoc2.
-                    if (img.CfmChannel.Memory.ChannelSettings.GrossAnaEnabled.HasFlag(
+                    if (img.CfmChannel.Memory.ChannelSettings == null ||
+                        img.CfmChannel.Memory.ChannelSettings.GrossAnaEnabled.HasFlag(
                         Talrenix.Cfm.Protocol.GrossAnalysis.Area))
                     {
                         int x3 = (int)(scaleX * state.LearnData.Curve.HrLoc2_COLoc4 + 0.5f);
