@@ -83,10 +83,11 @@ namespace Talrenix.Cfm.Imaging
                 // We keep track if we are learning so that we can not bother drawing
                 // some things under certain circumstances.
                 s.IsLearning = false; // just (reset it first) in case somwthing changes in our decorator list
-                // Throws when no decorator is attached. Learning counts as active while
+                // Skipped when no decorator is attached. Learning counts as active while
                 // DrawLearnText is in the list.
-                foreach (Delegate i in Decorators.GetInvocationList())
-                    s.IsLearning |= i.Equals(CurveDecorators.DrawLearnText);
+                if (Decorators != null)
+                    foreach (Delegate i in Decorators.GetInvocationList())
+                        s.IsLearning |= i.Equals(CurveDecorators.DrawLearnText);
 
                 if (s.IsLearning || s.IsJustLearned)
                     s.Graphics.Clear(s.Colors.LearnBackground);
