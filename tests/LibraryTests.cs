@@ -284,6 +284,17 @@ namespace ForceView.Tests
         }
 
         [Fact]
+        public void RegionSearchesWithoutAMatchEndAtTheLastPointOfAWideCurve()
+        {
+            var data = new CurveData { Curve = ResponseParser.Curve(CurveFrame(1, 0, Ramp)), Points = Ramp.Select((s, i) => new Point(i * 4, s)).ToArray() };
+
+            CurveImageState.FindVIndexes(data, 10, 1000);
+            Assert.Equal(Ramp.Length - 1, data.VIndex2);
+            CurveImageState.FindR2Indexes(data, 10, 1000);
+            Assert.Equal(Ramp.Length - 1, data.HIndex2);
+        }
+
+        [Fact]
         public void CommHandlersSkipGarbageAndJoinACurveSplitAcrossReads()
         {
             byte[] curve = CurveFrame(2, 0, Ramp);

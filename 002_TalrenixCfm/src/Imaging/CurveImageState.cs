@@ -132,10 +132,9 @@ namespace Talrenix.Cfm.Imaging
             index2 = i;
             break;
           }
-        // Zero means no point reached v2. The fallback stores an X coordinate, not an index; with
-        // a last X of 400 it stores 399.
+        // Zero means no point reached v2. The fallback stores the index of the last point.
         if (index2 == 0)
-          index2 = points[points.Length - 1].X - 1; // set the right edge.
+          index2 = points.Length - 1; // set the right edge.
 
         data.VIndex1 = index1;
         data.VIndex2 = index2;
@@ -170,7 +169,7 @@ namespace Talrenix.Cfm.Imaging
             break;
           }
         if (index2 == 0)
-          index2 = points[points.Length - 1].X - 1; // set the right edge.
+          index2 = points.Length - 1; // set the right edge.
 
         data.VIndex2 = index1;
         data.HIndex2 = index2;
