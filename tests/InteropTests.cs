@@ -152,8 +152,14 @@ namespace ForceView.Tests
             string path = Path.Combine(Path.GetTempPath(), "interop-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
+                CfmChannel second = _device.Model.Channels[1];
+                Assert.True(second.Learn());
+                Ui.WaitFor(() => second.Memory.LearnCurve != null);
                 Assert.Equal(LoadProfileError.None, profiles.LoadProfile(path, Id, 2));
 
+                // The missing profile is made with the learn curve of its own channel.
+                CfmFiles.LoadSettings(path, 2, out string hex, out ICurveResponse learn, out IChannelSettings cs, out HardwareSettings hs, out IDeviceSettings ds);
+                Assert.Equal(2, learn.Channel);
                 Assert.Equal(path, profiles.GetLoadedProfile(Id, 2));
                 Assert.Equal(path, Interop2.IsProfileLoaded(_device.Model.Channels[1]));
                 Assert.Equal(LoadProfileError.InvalidId, profiles.LoadProfile(path, 999, 1));

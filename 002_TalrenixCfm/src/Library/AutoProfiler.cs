@@ -170,7 +170,7 @@ namespace Talrenix.Cfm.Library
 				// Get learn curve from device for saving learn curve in profile.
 				try
 				{
-					runcurve = d.Channels[0].Memory.LearnCurve;
+					runcurve = d.Channels[channel - 1].Memory.LearnCurve;
 
 					// Should be nothing here. We're just reading from the device.
 					ret |= LoadProfileError.AutoCreateDefaults;
