@@ -431,8 +431,8 @@ namespace Talrenix.Cfm.Library
             bytes.Add((byte)'R');
             bytes.Add(0xff);
 
-            // Properties of type string or char are skipped. That matters because the char getters
-            // (STX, Checksum) throw. Any other unhandled type raises InvalidOperationException.
+            // Properties of type string, char, int or bool are skipped. That matters because the char
+            // getters (STX, Checksum) throw. Any other unhandled type raises InvalidOperationException.
             foreach (var prop in Talrenix.Utilities.ReflectionCache.GetPublicInstanceProperties(this.GetType()))
             {
                 if (prop.PropertyType == typeof(byte))
@@ -477,7 +477,8 @@ namespace Talrenix.Cfm.Library
                     ushort val = BinaryResponse.SwapEndian((ushort)prop.GetValue(this, null));
                     bytes.AddRange(BitConverter.GetBytes(val));
                 }
-                else if (prop.PropertyType != typeof(string) && prop.PropertyType != typeof(char))
+                else if (prop.PropertyType != typeof(string) && prop.PropertyType != typeof(char)
+                    && prop.PropertyType != typeof(int) && prop.PropertyType != typeof(bool))
                     throw new InvalidOperationException();
             }
 
