@@ -284,6 +284,21 @@ namespace ForceView.Tests
         }
 
         [Fact]
+        public void AtcBatchStoppedAfterItCompletedKeepsItsMeanPeak()
+        {
+            var chan = new CfmChannel(1);
+            var curve = (BinaryCurveResponse)ResponseParser.Curve(CurveFrame(1, 0, Ramp));
+            curve.TargPeakConv = 100;
+            chan.BatchValue = 2;
+            chan.ATCStatisticsUpdate(curve, 1);
+            chan.ATCStatisticsUpdate(curve, 2);
+            Assert.Equal(100f, chan.MeanPeakValue);
+
+            chan.ATCStatisticsUpdate(null, -1, true);
+            Assert.Equal(100f, chan.MeanPeakValue);
+        }
+
+        [Fact]
         public void RegionSearchesWithoutAMatchEndAtTheLastPointOfAWideCurve()
         {
             var data = new CurveData { Curve = ResponseParser.Curve(CurveFrame(1, 0, Ramp)), Points = Ramp.Select((s, i) => new Point(i * 4, s)).ToArray() };

@@ -669,6 +669,13 @@ namespace Talrenix.Cfm.Library {
         // completion until another cycle replaces it.
         if(this.BatchValue == this.AtcSampleCount || cancel) {//if the last element
           int p = this.AtcSampleCount;
+          this._meanPeakVal = 0;
+          this._minPeakVal = 999999;
+          this._maxPeakVal = 0;
+          this._minHRVal = 0;
+          this._maxHRVal = 0;
+          this._minVRVal = 0;
+          this._maxVRVal = 0;
           foreach(ATCLogData log in this._listAtcCurveResp) {
             if(log.IsMarkedDelete == false) {
               ICurveResponse resp = log.curve;
@@ -778,7 +785,7 @@ namespace Talrenix.Cfm.Library {
           // Run events here depend on _previousmode, which only SetMode updates. This means a run
           // that directly follows learning raises nothing from this point.
           if(Run != null && mem.Mode.Mode == Mode.NoLearn && _previousmode != Mode.Learn) {
-            if(_curve.RunCurve.TestResult == TestResult.Normal)
+            if(cr.TestResult == TestResult.Normal)
               Run(this, null);
             else if(RunFailed != null) RunFailed(this, null);
           }
@@ -790,10 +797,12 @@ namespace Talrenix.Cfm.Library {
           }
           // The peak trend can only be dragged between 10% and 990% of the current target, further
           // limited by the gross peak tolerance bounds.
-          int tgt = mem.RunCurve.TargPeakConv;
-          int lim1 = (int)Math.Max(cs.TolGPeakMin, CfmOps.ConvertPeakPercentToEu(10, tgt));
-          int lim3 = (int)Math.Min(cs.TolGPeakMax, CfmOps.ConvertPeakPercentToEu(990, tgt));
-          _trends[0].SetDragLimits(lim1, lim3, lim1, lim3);
+          if(cs != null) {
+            int tgt = mem.RunCurve.TargPeakConv;
+            int lim1 = (int)Math.Max(cs.TolGPeakMin, CfmOps.ConvertPeakPercentToEu(10, tgt));
+            int lim3 = (int)Math.Min(cs.TolGPeakMax, CfmOps.ConvertPeakPercentToEu(990, tgt));
+            _trends[0].SetDragLimits(lim1, lim3, lim1, lim3);
+          }
           InvalidateTrends();
           // A memory slot and a log entry are only taken when the counter moved or while learning,
           // so a repeated curve with the same count is not stored twice.
