@@ -264,12 +264,18 @@ namespace Talrenix.Cfm.Library
 			}
 			else
 			{
-				SetInsertCommand(entry, null);
+				lock (_queue)
+				{
+					SetInsertCommand(entry, null);
+				}
 			}
 
 			// Remembers the latest entry per channel so a later comment and class can be attached
 			// to it.
-			if (entry.ChannelSettings != null) _previousentries[entry.ChannelSettings.Channel] = entry;
+			lock (_previousentries)
+			{
+				if (entry.ChannelSettings != null) _previousentries[entry.ChannelSettings.Channel] = entry;
+			}
 		}
 
 		/// <summary>
