@@ -840,71 +840,79 @@ namespace Talrenix.Cfm.Library
         public List<CfmLogEntry> LogOpen(string path, object sender, string query, int numRecs, bool isLogAnalysisMode, out int maxRecs, out CfmChannel[] channels)
         {
             // Holds the channel lock for the whole load. Both return paths release it explicitly,
-            // but an exception would leave it held.
+            // and an exception releases it before being rethrown.
             Monitor.Enter(_channels);
-            maxRecs = -1;
-            var entries = CfmLogger.Read(path, out maxRecs, query, sender, numRecs);
-            var newChannels = new List<CfmChannel>();
-            if (entries.Count > 0)
+            try
             {
-                foreach (var chan in _channels)
-                    chan.LoggedEntries.Clear();
-
-                foreach (var entry in entries)
+                maxRecs = -1;
+                var entries = CfmLogger.Read(path, out maxRecs, query, sender, numRecs);
+                var newChannels = new List<CfmChannel>();
+                if (entries.Count > 0)
                 {
-                    var curve = entry.RunCurve;
-                    if (curve != null)
+                    foreach (var chan in _channels)
+                        chan.LoggedEntries.Clear();
+
+                    foreach (var entry in entries)
                     {
-                        // A curve with command "CF" rejects the entire file: the user is shown a
-                        // message and an empty list and null channels are returned.
-                        if (curve.Command.ToUpper() == "CF")
+                        var curve = entry.RunCurve;
+                        if (curve != null)
                         {
-                            CfmMessages.FV3Logfile();
-                            Monitor.Exit(_channels);
-                            entries.Clear();
-                            channels = null;
-                            return entries;
+                            // A curve with command "CF" rejects the entire file: the user is shown a
+                            // message and an empty list and null channels are returned.
+                            if (curve.Command.ToUpper() == "CF")
+                            {
+                                CfmMessages.FV3Logfile();
+                                Monitor.Exit(_channels);
+                                entries.Clear();
+                                channels = null;
+                                return entries;
+                            }
+                            // Creates channels on demand up to the highest channel number found in the
+                            // file. The returned array holds only the channels created here.
+                            while (_channels.Count < curve.Channel)
+                            {
+                                // add as many channels as necessary
+                                var newChan = new CfmChannel((byte)(_channels.Count + 1), isLogAnalysisMode, null);
+                                newChannels.Add(newChan);
+                                AddChannel(newChan);
+                            }
+                            _channels[curve.Channel - 1].LoggedEntries.Add(entry);
                         }
-                        // Creates channels on demand up to the highest channel number found in the
-                        // file. The returned array holds only the channels created here.
-                        while (_channels.Count < curve.Channel)
-                        {
-                            // add as many channels as necessary
-                            var newChan = new CfmChannel((byte)(_channels.Count + 1), isLogAnalysisMode, null);
-                            newChannels.Add(newChan);
-                            AddChannel(newChan);
-                        }
-                        _channels[curve.Channel - 1].LoggedEntries.Add(entry);
+                    }
+
+                    if (_channels.Count > 0 && entries.Count > 0)
+                    {
+                        // The first entry's firmware becomes the model's Id and analysis style.
+                        _channels[0].CfmModel.AnalysisStyle = entries[0].Firmware.AnalysisStyle;
+                        _channels[0].CfmModel.Memory.Id = entries[0].Firmware;
+                    }
+                    foreach (var chan in _channels)
+                    {
+                        foreach (var trend in chan.Trends)
+                            trend.Decorators += Talrenix.Imaging.TrendGraphDecorators.DrawLogLine;
+                        if (CfmOps.RM != null)
+                            chan.Translate(CfmOps.RM, ResourceManager.CultureInfo);
                     }
                 }
 
-                if (_channels.Count > 0 && entries.Count > 0)
-                {
-                    // The first entry's firmware becomes the model's Id and analysis style.
-                    _channels[0].CfmModel.AnalysisStyle = entries[0].Firmware.AnalysisStyle;
-                    _channels[0].CfmModel.Memory.Id = entries[0].Firmware;
-                }
-                foreach (var chan in _channels)
-                {
-                    foreach (var trend in chan.Trends)
-                        trend.Decorators += Talrenix.Imaging.TrendGraphDecorators.DrawLogLine;
-                    if (CfmOps.RM != null)
-                        chan.Translate(CfmOps.RM, ResourceManager.CultureInfo);
-                }
+                // The model type comes from the file format, not from the entries, and is set even
+                // when the file is empty.
+                if (CfmDbLog.IsNewTechnologyLogFile(path))
+                    CfmType = CfmType.Cfm2100;
+                else
+                    CfmType = CfmType.Cfm4000;
+
+                channels = newChannels.ToArray();
+                UpdateState(CfmLogState.Viewing);
+                _logger.Path = path;
+                Monitor.Exit(_channels);
+                return entries;
             }
-
-            // The model type comes from the file format, not from the entries, and is set even
-            // when the file is empty.
-            if (CfmDbLog.IsNewTechnologyLogFile(path))
-                CfmType = CfmType.Cfm2100;
-            else
-                CfmType = CfmType.Cfm4000;
-
-            channels = newChannels.ToArray();
-            UpdateState(CfmLogState.Viewing);
-            _logger.Path = path;
-            Monitor.Exit(_channels);
-            return entries;
+            catch
+            {
+                Monitor.Exit(_channels);
+                throw;
+            }
         }
 
         /// <summary>
@@ -971,8 +979,8 @@ namespace Talrenix.Cfm.Library
         {
             var logpath = _logger.Path;
             // A log that is not .fvdb is converted first by rewriting it under the .fvdb
-            // extension; the comments then go into the converted copy. _logger.Path keeps pointing
-            // at the original file.
+            // extension; the comments then go into the converted copy. _logger.Path then points
+            // at the converted file.
             if (logpath.IndexOf(".fvdb") < 0)
             {
                 CfmMessages.OldLogFileAutoConvert();
@@ -980,6 +988,7 @@ namespace Talrenix.Cfm.Library
                 var logentries = CfmLogger.Read(logpath, out count, null, null, -1);
                 logpath = logpath.Replace(".mdb", ".fvdb").Replace(".cfmlog", ".fvdb");
                 CfmDbLog.Write(logpath, logentries);
+                _logger.Path = logpath;
             }
             CfmDbLog.UpdateComments(logpath, entries);
         }
