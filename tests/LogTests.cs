@@ -369,6 +369,12 @@ namespace ForceView.Tests
                 Ui.Find<Button>(form, "_btnExport").PerformClick();
             });
             Assert.Equal(Program.RM.GetString("EX_msgSuccess"), Ui.AnswerMessage());
+            // An extension in capitals is stepped on too.
+            Ui.Post(Ui.Find<Button>(form, "_btnBrowseCsv").PerformClick);
+            Ui.AnswerFileDialog(Path.Combine(_dir, "upper.CSV"));
+            Ui.WaitFor(() => Ui.Find<TextBox>(form, "_txtCsvPath").Text == "upper.CSV");
+            Ui.Run(() => Ui.Find<Button>(form, "_btnExport").PerformClick());
+            Assert.Equal(Program.RM.GetString("EX_msgSuccess"), Ui.AnswerMessage());
             Ui.Run(() => Ui.Find<Button>(form, "_btnClose").PerformClick());
             Ui.WaitFor(() => form.IsDisposed);
 
@@ -376,6 +382,8 @@ namespace ForceView.Tests
             Assert.Equal(101, lines.Length);
             Assert.StartsWith("\"Date/Time\",\"Comment\",", lines[0]);
             Assert.Equal(51, File.ReadAllLines(Path.Combine(_dir, "export(1).csv")).Length);
+            Assert.Equal(101, File.ReadAllLines(Path.Combine(_dir, "upper.CSV")).Length);
+            Assert.Equal(51, File.ReadAllLines(Path.Combine(_dir, "upper(1).CSV")).Length);
         }
 
         /// <summary>Sets the X grid and the line thickness in the curve display dialog and saves them.</summary>

@@ -139,42 +139,51 @@ namespace Talrenix.Cfm.Library
 
       // The first chunk uses the given path, and later chunks step it on: "out.csv", then
       // "out(1).csv", then "out(2).csv".
-      for (int i = 0; i < fileLst.Count; i++)
+      try
       {
-        //If it's splited files, where we are given a base path, but need to increment it as we generate new chunks
-        if (_split && i > 0)
-          path = IncrementPath(path);
-
-        List<List<string>> file = fileLst[i];
-        using (var stream = new StreamWriter(path))
+        for (int i = 0; i < fileLst.Count; i++)
         {
-          int ptr = 0;
-          bool hasData;
-          //iterate through collumn and stop when there are no more rows with data (with indices from 0 to size-1/row.Count-1)
-          do
+          //If it's splited files, where we are given a base path, but need to increment it as we generate new chunks
+          if (_split && i > 0)
+            path = IncrementPath(path);
+
+          List<List<string>> file = fileLst[i];
+          using (var stream = new StreamWriter(path))
           {
-            hasData = false;
-            var sb = new StringBuilder();
-            //iterate through rows
-            for (int k = 0; k < file.Count; k++)
+            int ptr = 0;
+            bool hasData;
+            //iterate through collumn and stop when there are no more rows with data (with indices from 0 to size-1/row.Count-1)
+            do
             {
-              // Shorter rows are padded with an empty quoted cell so that each line keeps one cell
-              // per entry. The loop stops after a line with no data, so the final line is all
-              // padding.
-              if (ptr < file[k].Count)
+              hasData = false;
+              var sb = new StringBuilder();
+              //iterate through rows
+              for (int k = 0; k < file.Count; k++)
               {
-                sb.Append(file[k][ptr]);
-                sb.Append(",");
-                hasData = true;
+                // Shorter rows are padded with an empty quoted cell so that each line keeps one cell
+                // per entry. The loop stops after a line with no data, so the final line is all
+                // padding.
+                if (ptr < file[k].Count)
+                {
+                  sb.Append(file[k][ptr]);
+                  sb.Append(",");
+                  hasData = true;
+                }
+                else
+                  sb.Append("\"\",");
               }
-              else
-                sb.Append("\"\",");
+              ptr++;
+              stream.WriteLine(sb.ToString());
             }
-            ptr++;
-            stream.WriteLine(sb.ToString());
+            while (hasData);
           }
-          while (hasData);
         }
+      }
+      catch (Exception)
+      {
+        // A failed export ends like a cancelled one, without the finished event.
+        running = false;
+        return;
       }
 
       running = false;
@@ -184,68 +193,83 @@ namespace Talrenix.Cfm.Library
     private void ExportLogData()
     {
       running = true;
-      StreamWriter stream = new StreamWriter(path);
-      bool first = true;
-      current = _startindex;
-
-      while (current < _count)
+      StreamWriter stream = null;
+      try
       {
-        if (!running)
+        stream = new StreamWriter(path);
+        bool first = true;
+        current = _startindex;
+
+        while (current < _count)
         {
-          stream.Close();
-          return;
-        }
+          if (!running)
+          {
+            stream.Close();
+            return;
+          }
 
-        CfmLogEntry cle = _entries[current];
+          CfmLogEntry cle = _entries[current];
 
-        var valueorder = Protocol.Reflector.Extract(cle.RunCurve, true);
-        //There are some curve properties that are in here, but undesireable in an excel export
-        IgnoreSomeProperties(valueorder);
+          var valueorder = Protocol.Reflector.Extract(cle.RunCurve, true);
+          //There are some curve properties that are in here, but undesireable in an excel export
+          IgnoreSomeProperties(valueorder);
 
-        int i = 0;
-        if (first)
-        {
-          stream.Write("\"Date/Time\",");
-          stream.Write("\"Comment\",");
+          int i = 0;
+          if (first)
+          {
+            stream.Write("\"Date/Time\",");
+            stream.Write("\"Comment\",");
+            foreach (string key in valueorder.Keys)
+            {
+              string new_key = Protocol.Reflector.ConvertName(key, cle);
+              stream.Write("\"" + new_key + "\"");
+              // Commas go only between cells, never after the last one.
+              if (++i != valueorder.Count)
+                stream.Write(',');
+            }
+            stream.WriteLine();
+            first = false;
+          }
+
+          i = 0;
+          stream.Write("\"" + cle.DateTime.ToString() + "\","); //not stored in the curve.
+          stream.Write((string.IsNullOrEmpty(cle.Comment) ? "\"\"," : "\"" + cle.Comment + "\"," )); //not stored in the curve.
           foreach (string key in valueorder.Keys)
           {
-            string new_key = Protocol.Reflector.ConvertName(key, cle);
-            stream.Write("\"" + new_key + "\"");
-            // Commas go only between cells, never after the last one.
+            stream.Write("\"" + valueorder[key] + "\"");
             if (++i != valueorder.Count)
               stream.Write(',');
           }
           stream.WriteLine();
-          first = false;
+
+          ThrowEntryParsedEvent();
+
+          //When it's splitted and we're on every 100th entry
+          if (_split && (current + 1) % MaxExcelRows == 0)
+          {
+            // Every 100th entry closes this file and opens the next numbered one, which gets its own
+            // header row.
+            stream.Close();
+            path = IncrementPath(path);
+            stream = new StreamWriter(path);
+            first = true;
+          }
+
+          current++;
         }
-
-        i = 0;
-        stream.Write("\"" + cle.DateTime.ToString() + "\","); //not stored in the curve.
-        stream.Write((string.IsNullOrEmpty(cle.Comment) ? "\"\"," : "\"" + cle.Comment + "\"," )); //not stored in the curve.
-        foreach (string key in valueorder.Keys)
-        {
-          stream.Write("\"" + valueorder[key] + "\"");
-          if (++i != valueorder.Count)
-            stream.Write(',');
-        }
-        stream.WriteLine();
-
-        ThrowEntryParsedEvent();
-
-        //When it's splitted and we're on every 100th entry
-        if (_split && (current + 1) % MaxExcelRows == 0)
-        {
-          // Every 100th entry closes this file and opens the next numbered one, which gets its own
-          // header row.
-          stream.Close();
-          path = IncrementPath(path);
-          stream = new StreamWriter(path);
-          first = true;
-        }
-
-        current++;
+        stream.Close();
       }
-      stream.Close();
+      catch (Exception)
+      {
+        // A failed export ends like a cancelled one, without the finished event.
+        running = false;
+        return;
+      }
+      finally
+      {
+        if (stream != null)
+          stream.Close();
+      }
 
       running = false;
       ThrowFinishedEvent();
@@ -273,7 +297,8 @@ namespace Talrenix.Cfm.Library
       }
       else
       {
-        new_path = path.Replace(".csv", "(1).csv");
+        string ext = Path.GetExtension(path);
+        new_path = path.Substring(0, path.Length - ext.Length) + "(1)" + ext;
       }
       return new_path;
     }
