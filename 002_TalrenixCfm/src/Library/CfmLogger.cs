@@ -57,7 +57,7 @@ namespace Talrenix.Cfm.Library
 
 			try
 			{
-				using (FileStream s = new FileStream(path, FileMode.Open))
+				using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					XmlNameTable nametable = new NameTable();
 					XmlParserContext context = new XmlParserContext(nametable, null, "", XmlSpace.None);
