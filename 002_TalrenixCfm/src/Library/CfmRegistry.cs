@@ -381,9 +381,9 @@ namespace Talrenix.Cfm.Library
 
 			try
 			{
-				// CreateSubKey under the local machine hive needs write access. Failure is caught,
+				// The local machine key is opened read-only. Failure is caught,
 				// leaving only the command-line arguments.
-				using(RegistryKey oesreg = Registry.LocalMachine.CreateSubKey(RegKey))
+				using(RegistryKey oesreg = Registry.LocalMachine.OpenSubKey(RegKey))
 				{
 					string startup = oesreg.GetValue(Keys.Startup, "") as String;
 					args.AddRange(startup.Split(' '));
