@@ -323,6 +323,9 @@ namespace ForceView.Tests
             Assert.Equal(2, parsed.Channel);
             Assert.Equal(Ramp, parsed.Data);
             Assert.Equal(0, builder.Length);
+            // A binary header whose length reads zero is skipped like other garbage.
+            Assert.Empty(Feed(builder, new byte[] { 0x01, 0x00, 0x00 }));
+            Assert.IsType<ModeResponse>(Feed(builder, CommOps.GetBytes(Frame("SMFF21"))).Single());
         }
     }
 }

@@ -198,6 +198,10 @@ namespace Talrenix.Cfm.Library
 						// Bytes 1..2 hold the total packet length, header included; it is only
 						// consumed once the whole packet has arrived.
 						int length = BinaryResponse.ParseUInt16(builder.ToBytes(1, 2), 0);
+						if(length == 0) {
+							builder.Remove(0, 1);
+							break;
+						}
 						if(length > 0 && length <= builder.Length) {
 							var parsed = Remove(builder, 0, length);
 							if(IgnoreChecksum == false && !Connection.DefaultBinaryChecksum(parsed)) {
