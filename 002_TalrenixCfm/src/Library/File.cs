@@ -46,8 +46,8 @@ namespace Talrenix.Cfm.Library
     }
 
     /// <summary>
-    /// Writes each non-null block as a BinHex element under Settings. Any exception is caught and
-    /// dropped, so a failed save gives the caller no signal.
+    /// Writes each non-null block as a BinHex element under Settings. Any exception is passed on
+    /// to the caller.
     /// </summary>
     public static void SaveSettings(string path, CfmType type, ICurveResponse learn, IChannelSettings cs, ISettings hs, IDeviceSettings ds, InputSettingsResponse[] inputs, OutputSettingsResponse[] outputs)
     {
@@ -109,7 +109,7 @@ namespace Talrenix.Cfm.Library
         stream.WriteEndDocument();
         stream.Close();
       }
-      catch { }
+      catch { throw; }
     }
 
     private static void Write(XmlTextWriter w, string name, ISettings settings)
@@ -466,6 +466,8 @@ namespace Talrenix.Cfm.Library
           {
             case "USB":
               throw new NotSupportedException("USB connections are not supported.");
+            case "PCI":
+              continue;
             case "TCP":
               objs.Add(new TcpDescriptor(_infos[2], int.Parse(_infos[3])));
               break;
