@@ -52,8 +52,7 @@ namespace Talrenix.Cfm.Protocol
 
         public bool WriteFriendlyFormat(StreamWriter writer, out Exception error)
         {
-            // b is never set to true, so the method always returns false, even when writing
-            // succeeds.
+            // b is set to true only after every line has been written.
             bool b = false;
             error = null;
             try
@@ -63,6 +62,7 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine();
                 writer.WriteLine("{0}, {1}", "Slope", Slope);
                 writer.WriteLine("{0}, {1}", "Intercept", Intercept);
+                b = true;
             }
             catch (Exception ex)
             {
