@@ -670,6 +670,7 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine(string.Format(@"{0}, {1}", "BasicModeEnabled", BasicModeEnabled));
                 writer.WriteLine(string.Format(@"{0}, {1}", "ConsPassSigma", ConsPassSigma));
                 writer.WriteLine(string.Format(@"{0}, {1}", "SigmaOPResetMethod_G3", SigmaOPResetMethod_G3));
+				ret = true;
 			}
 			catch (Exception ex)
 			{
