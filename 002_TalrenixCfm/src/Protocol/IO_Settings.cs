@@ -164,7 +164,7 @@ namespace Talrenix.Cfm.Protocol
 
         /// <summary>
         /// Same contract as the device export: exceptions are returned in error and the result is
-        /// always false.
+        /// true only when every line was written.
         /// </summary>
         public bool WriteFriendlyFormat(System.IO.StreamWriter writer, out Exception error)
         {
@@ -183,6 +183,7 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine(string.Format("{0}, {1}", "ChopperStation", this.ChopperStation));
                 writer.WriteLine(string.Format("{0}, {1}", "ChopInRun", this.ChopInRun));
                 writer.WriteLine(string.Format("{0}, {1}", "ChopInLearn", this.ChopInLearn));
+                isSuccess = true;
             }
             catch (Exception ex)
             {
@@ -311,7 +312,7 @@ namespace Talrenix.Cfm.Protocol
         }
 
         /// <summary>
-        /// Errors go to error and the return is always false.
+        /// Errors go to error and the return is true only when every line was written.
         /// </summary>
         public bool WriteFriendlyFormat(System.IO.StreamWriter writer, out Exception error)
         {
@@ -325,6 +326,7 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine(string.Format("{0}, {1}", "Type", Type));
                 writer.WriteLine(string.Format("{0}, {1}", "AssignedChannel", AssignedChannel));
                 writer.WriteLine(string.Format("{0}, {1}", "InputEdge", this.InputEdge));
+                isSuccess = true;
             }
             catch (Exception ex)
             {
