@@ -17,9 +17,9 @@ namespace Talrenix.Cfm.Protocol
             _command = "SM";
             _stx = InstructionGenerator.ProtocolStxs[(int)Protocol.ProtocolStyle.Serial];
             _id = InstructionGenerator.ProtocolIds[(int)Protocol.ProtocolStyle.Serial];
-            // Each value is written in decimal but read back as one hex digit, so a round trip
-            // holds only for values up to 9.
-            data = string.Format("{0}{1}", channel, (byte)mode);
+            // Each value is written and read back as one hex digit, so a round trip
+            // holds for values up to 15.
+            data = string.Format("{0:X}{1:X}", channel, (byte)mode);
             _suffix = "";
             int cs = Instruction.GetChecksum(base.ToString());
             // Checksum character, then a carriage return as terminator.
