@@ -127,6 +127,8 @@ namespace ForceView.Tests
             Assert.Equal(TestResult.GrossPeakUT | TestResult.SigmaPeakUT, curve.TestResult);
             Assert.Equal(7u, curve.CtrPass);
             Assert.Equal(samples, curve.Data);
+            // A log stores the frame as ToBytes gives it, with the command swapped.
+            Assert.Equal(samples, Assert.IsType<BinaryCurveResponse>(ResponseParser.AutoParse(curve.ToBytes())).Data);
         }
     }
 }

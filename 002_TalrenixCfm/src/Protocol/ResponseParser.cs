@@ -27,8 +27,8 @@ namespace Talrenix.Cfm.Protocol
                 switch (data[0])
                 {
                     case 0x01: // CFM1 style
-                        // Binary frames store the command byte-swapped at offsets 3 and 4, so
-                        // reading 3 then 4 yields the code in its usual order.
+                        // Frames from the device carry the command in order at offsets 3 and 4;
+                        // frames stored by BinaryResponse.ToBytes carry it swapped ("RC", "LC").
                         id = string.Empty + (char)data[3] + (char)data[4];
                         break;
                     case 0x02: // CFM2 style
@@ -45,9 +45,11 @@ namespace Talrenix.Cfm.Protocol
                 {
                     // curve replies
                     case "CR": // Real-time recombined packets (pm5, pm8, cfm-8)
+                    case "RC": // CR as stored swapped
                     // Curve replies are the only ones handed over as raw bytes, because the binary
                     // form must not pass through a string conversion first.
                     case "CL": // Learn Cycle Curves
+                    case "LC": // CL as stored swapped
                     case "VR": // Real-time recombined packets
                     case "VL": // Learn Cycle Curves
                         return Curve(data);
