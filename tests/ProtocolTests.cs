@@ -103,6 +103,15 @@ namespace ForceView.Tests
         }
 
         [Fact]
+        public void TextCurveWithABadSampleReadsItsHeaderAsZeros()
+        {
+            var curve = Assert.IsType<TextCurveResponse>(Parse(Frame("CRFF" + new string('1', 185) + "0010ZZZZ0000")));
+
+            Assert.Equal(0, curve.ChannelGain);
+            Assert.Equal(0u, curve.CtrFailHiInsul);
+        }
+
+        [Fact]
         public void BinaryCurveFrameGivesPeakResultAndSamples()
         {
             var header = new byte[89];

@@ -47,10 +47,11 @@ namespace Talrenix.Cfm.Protocol
 			}
 			catch (Exception)
 			{
-				// If any sample is not valid hex, the text is replaced by 169 '0' characters, so
-				// header getters read zeros. The samples parsed before the failure are still kept.
-				StringBuilder sb = new StringBuilder(169);
-				while (sb.Length < 169)
+				// If any sample is not valid hex, the text is replaced by '0' characters up to the
+				// first sample, so header getters read zeros. The samples parsed before the failure
+				// are still kept.
+				StringBuilder sb = new StringBuilder(offset + 89 * 2);
+				while (sb.Length < offset + 89 * 2)
 					sb.Append(0);
 				data = sb.ToString();
 			}
