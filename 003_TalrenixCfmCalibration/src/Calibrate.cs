@@ -159,7 +159,7 @@ namespace Talrenix.Cfm.Calibration
 
             if (!string.IsNullOrEmpty(dataPath) && File.Exists(dataPath))
             {
-                using (FileStream fs = new FileStream(dataPath, FileMode.Open))
+                using (FileStream fs = new FileStream(dataPath, FileMode.Open, FileAccess.Read))
                 {
                     var readerSettings = new XmlReaderSettings();
                     // DTDs are rejected and no external resources are resolved while reading.
