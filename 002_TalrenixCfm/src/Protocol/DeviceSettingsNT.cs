@@ -204,8 +204,7 @@ namespace Talrenix.Cfm.Protocol
 
         /// <summary>
         /// Writes a comma-separated section for a readable text export. Failures are reported
-        /// through error, not thrown. isSuccess is never set to true, so the return value is always
-        /// false and callers must check error instead.
+        /// through error, not thrown, and the return is true only when every line was written.
         /// </summary>
         public bool WriteFriendlyFormat(System.IO.StreamWriter writer, out Exception error)
         {
@@ -221,13 +220,13 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine(string.Format("{0}, {1}", "ActiveChannels", ActiveChannels));
                 writer.WriteLine(string.Format("{0}, {1}", "LearnTimeoutEnable", LearnTimeoutEnable));
                 writer.WriteLine(string.Format("{0}, {1}", "LearnTimeout", LearnTimeout));
+                isSuccess = true;
             }
             catch (Exception ex)
             {
                 error = ex;
             }
 
-            // Always false, whatever happened in the try block.
             return isSuccess;
         }
     }

@@ -34,13 +34,12 @@ namespace Talrenix.Cfm.Protocol
                 writer.WriteLine();
                 writer.WriteLine(string.Format("{0}, {1}", "OutputCount", OutputCount));
                 writer.WriteLine(string.Format("{0}, {1}", "InputCount", InputCount));
+                ret = true;
             }
             catch (Exception e)
             {
                 error = e;
             }
-            // This is false on every path; success or failure shows only in the error out
-            // parameter.
             return ret;
         }
 
