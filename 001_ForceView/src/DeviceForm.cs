@@ -2241,11 +2241,11 @@ namespace ForceView
             Boolean shouldAppend = true;
             if (CfmDbLog.Count(path) > 0)
             {
-                Boolean triggers = CfmDbLog.IsNewTechnologyLogFile(path);
-                if (triggers && model.CfmType == CfmType.Cfm1500)
+                Boolean isNtLog = CfmDbLog.IsNewTechnologyLogFile(path);
+                if (isNtLog && model.CfmType == CfmType.Cfm1500)
                 {
                 }
-                else if (!triggers && model.CfmType != CfmType.Cfm1500)
+                else if (!isNtLog && model.CfmType != CfmType.Cfm1500)
                 {
                 }
                 else

@@ -380,7 +380,7 @@ namespace ForceView
 
             // With equalto, the comparison becomes ">=" or "<=".
             string eq = equalto ? "= " : " ";
-            string gland = (greater == true) ? " >" + eq : " <" +eq;
+            string comparison = (greater == true) ? " >" + eq : " <" +eq;
             string order = (_orderByDESC == true) ? " DESC " : " ASC ";
 
             StringBuilder sb = new StringBuilder();
@@ -388,7 +388,7 @@ namespace ForceView
             sb.Append("fv_log");
             // select purged database because we're selecting by channel
             sb.Append(" WHERE (id");
-            sb.Append(gland);
+            sb.Append(comparison);
             sb.Append(idOffset);
             sb.Append(" AND SUBSTR([channel_settings],2,6) LIKE 'CSFF0");
             sb.Append(chanNumber);

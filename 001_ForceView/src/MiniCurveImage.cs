@@ -91,7 +91,7 @@ namespace ForceView
         {
             // The font scales with the bitmap; a 200 px wide bitmap gives size 10, twice the part
             // label's size.
-            using (Font front = new Font(FontFamily.GenericSansSerif, e.State.Bitmap.Width / 20f, FontStyle.Bold))
+            using (Font font = new Font(FontFamily.GenericSansSerif, e.State.Bitmap.Width / 20f, FontStyle.Bold))
             {
                 Color back = Util.Invert(Color.FromArgb(_background.ToArgb()));
 
@@ -104,7 +104,7 @@ namespace ForceView
                     // edge. The -15 offset lifts the channel name above the part name.
                     int textHeight = e.State.Bitmap.Height - (int)(e.State.Bitmap.Height * 0.15f);
 
-                    e.State.Graphics.DrawString(number, front, textBrush,
+                    e.State.Graphics.DrawString(number, font, textBrush,
                         new RectangleF(0, -15, textWidth, textHeight), ImagingOps.BottomLeft);
                 }
             }
@@ -112,7 +112,7 @@ namespace ForceView
 
         private void PartNumberDecorator(object sender, DecoratorEventArgs e)
         {
-            using (Font front = new Font(FontFamily.GenericSansSerif, e.State.Bitmap.Width / 40f, FontStyle.Bold))
+            using (Font font = new Font(FontFamily.GenericSansSerif, e.State.Bitmap.Width / 40f, FontStyle.Bold))
             {
                 Color back = Util.Invert(Color.FromArgb(_background.ToArgb()));
 
@@ -123,7 +123,7 @@ namespace ForceView
                     int textWidth = e.State.Bitmap.Width;
                     int textHeight = e.State.Bitmap.Height - (int)(e.State.Bitmap.Height * 0.15f);
 
-                    e.State.Graphics.DrawString(number, front, textBrush,
+                    e.State.Graphics.DrawString(number, font, textBrush,
                         new RectangleF(0, 0, textWidth, textHeight), ImagingOps.BottomLeft);
                 }
             }

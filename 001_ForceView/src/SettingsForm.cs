@@ -1136,10 +1136,10 @@ namespace ForceView
             if (c.Tag != null && HelpRM.GetString(c.Tag.ToString()) != null)
             {
                 string help = c.Tag.ToString();
-                string book = HelpRM.GetString(help);
+                string helpText = HelpRM.GetString(help);
                 // Resource strings store line breaks as a literal backslash-n, which become real
                 // newlines here.
-                book = book.Replace("\\n", "\n");
+                helpText = helpText.Replace("\\n", "\n");
 
                 Form form = new Form();
                 form.ShowInTaskbar = false;
@@ -1154,7 +1154,7 @@ namespace ForceView
                 label.BorderStyle = BorderStyle.FixedSingle;
                 label.AutoSize = true;
                 label.MaximumSize = new Size(400, 1000);
-                label.Text = book;
+                label.Text = helpText;
 
                 PictureBox img = null;
 

@@ -101,22 +101,22 @@ namespace Talrenix.Cfm.Controller
             {
                 sampstrip.AddRange(i);
             }
-            int thr, pt, exend;
-            List<int> samptrip;
+            int triggerLevel, pretrigger, duration;
+            List<int> average;
             CurveExtract.AutoCalculate(
                 OverlappedCurve.IntToUShort(sampstrip),
                 _info,
-                out samptrip,
-                out thr,
-                out pt,
-                out exend);
-            int len = Calculate.Max(samptrip);
+                out average,
+                out triggerLevel,
+                out pretrigger,
+                out duration);
+            int len = Calculate.Max(average);
             _groups[1].Curves.Clear();
-            _groups[1].Parse(samptrip, len);
+            _groups[1].Parse(average, len);
             InvalidateCurve(null, null);
-            _txtDuration.Text = exend.ToString();
-            _txtPreTrigger.Text = pt.ToString();
-            _txtTriggerLevel.Text = thr.ToString();
+            _txtDuration.Text = duration.ToString();
+            _txtPreTrigger.Text = pretrigger.ToString();
+            _txtTriggerLevel.Text = triggerLevel.ToString();
             // Sending becomes possible only after the text boxes hold computed numbers.
             _btnSendToMonitor.Enabled = true;
         }
