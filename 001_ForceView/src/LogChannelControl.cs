@@ -274,7 +274,7 @@ namespace ForceView
 
                 // Puts the line at the bar's right edge. The added 0.5 rounds to the nearest pixel
                 // instead of truncating.
-                int x = state.Positions.SeperatorPosition + (int)((state.Positions.XInterval * _highlightlogentry) + (float)state.Positions.BarWidth + 0.5f);
+                int x = state.Positions.SeperatorPosition + (int)((state.Positions.XInterval * _highlightlogentry) + state.Positions.BarWidth + 0.5f);
                 state.Graphics.DrawLine(Pens.Orange, x, 0, x, state.Bitmap.Height);
             }
         }
@@ -565,7 +565,6 @@ namespace ForceView
                 dlg.StartPosition = FormStartPosition.CenterParent;
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    var limitResult = MAXRECS;
                     date = dlg.DateSelected;
                     time = dlg.TimeSelected;
 
@@ -577,7 +576,7 @@ namespace ForceView
                     int index = FindLogEntryByDate(date, time);
                     if (index < 0)
                     {
-                        string query = BuildQueryByDateTime(date, time, limitResult, _channel.Number);
+                        string query = BuildQueryByDateTime(date, time, MAXRECS, _channel.Number);
                         if (m_oWorker != null && m_oWorker.IsBusy == false)
                         {
                             // The read is started only when no progress form is already showing.
@@ -639,7 +638,6 @@ namespace ForceView
             Button b = sender as Button;
             if (b != null)
             {
-                var limitResult = MAXRECS;
                 string query = null;
                 int id;
                 if ((string)b.Tag == "Next")
@@ -648,26 +646,26 @@ namespace ForceView
                     _isBak = false;
                     // Next continues after the newest loaded id, and Prev before the oldest.
                     id =_logentries[_logentries.Count - 1].Id;
-                    query = BuildQueryByID(id, limitResult, _channel.Number);
+                    query = BuildQueryByID(id, MAXRECS, _channel.Number);
                 }
                 else if ((string)b.Tag == "Prev")
                 {
                     _isFwd = false;
                     _isBak = true;
                     id = _logentries[0].Id;
-                    query = BuildQueryByID(id, limitResult, _channel.Number, false);
+                    query = BuildQueryByID(id, MAXRECS, _channel.Number, false);
                 }
                 else if ((string)b.Tag == "First")
                 {
                     _isFwd = false;
                     _isBak = true;
-                    query = BuildQueryGetFirstLast(limitResult, _channel.Number);
+                    query = BuildQueryGetFirstLast(MAXRECS, _channel.Number);
                 }
                 else if ((string)b.Tag == "Last")
                 {
                     _isFwd = true;
                     _isBak = false;
-                    query = BuildQueryGetFirstLast(limitResult, _channel.Number,false);
+                    query = BuildQueryGetFirstLast(MAXRECS, _channel.Number,false);
                 }
 
                 // A click is ignored while a read is still running.

@@ -294,9 +294,9 @@ namespace Talrenix.Cfm.Imaging
                         Talrenix.Cfm.Protocol.GrossAnalysis.AreaFactor);
                 }
 
-                // Style value 0 is compared as a byte, and img is read here without a null check.
+                // img is read here without a null check.
                 if(!state.BasicMode & Area && 
-                    (byte)img.CfmChannel.CfmModel.AnalysisStyle == 0)
+                    img.CfmChannel.CfmModel.AnalysisStyle == Talrenix.Cfm.Protocol.AnalysisStyle.VR_HR_PEAK)
                 {
                     state.Graphics.DrawLine(state.Pens.VRegionLine, x1, 0, x1, height);
                     state.Graphics.DrawLine(state.Pens.VRegionLine, x2, 0, x2, height);
@@ -656,7 +656,7 @@ namespace Talrenix.Cfm.Imaging
 
                     // Each message drops one and a half font heights; with a size of 12, y moves
                     // by 18.
-                    y += (int)((float)state.Fonts.Error.Size * 1.5f + 0.5f);
+                    y += (int)(state.Fonts.Error.Size * 1.5f + 0.5f);
                 }
             }
         };

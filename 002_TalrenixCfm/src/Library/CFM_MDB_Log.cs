@@ -286,7 +286,7 @@ namespace Talrenix.Cfm.Library
 
         public ushort HrLoc2_COLoc4 { get { return (ushort)_r.LimLocVR4_HR2; } }
 
-        public short AlignOffset { get { return (short)_r.AlignOffset; } }
+        public short AlignOffset { get { return _r.AlignOffset; } }
 
         public ushort AlignHeight { get { return (ushort)_r.AlignHeight; } }
 

@@ -721,8 +721,7 @@ namespace Talrenix.Cfm.Library
                 var instr = InstructionGenerator.ReadNumberOfProfiles(_style);
                 if (CommHandlers.Process(Connection, instr))
                 {
-                    var response = instr.Tag as ProfileInfoResponse;
-                    return response;
+                    return instr.Tag as ProfileInfoResponse;
                 }
             }
             catch
@@ -741,8 +740,8 @@ namespace Talrenix.Cfm.Library
                 if (CommHandlers.Process(Connection, instrs))
                 {
                     var entry = new ProfileEntry();
-                    entry.ProfileName = (object)instrs[0] as ProfileNameResponse;
-                    entry.ProfileConfig = (object)instrs[1] as ProfileChannelConfigResponse;
+                    entry.ProfileName = instrs[0] as ProfileNameResponse;
+                    entry.ProfileConfig = instrs[1] as ProfileChannelConfigResponse;
                     return entry;
                 }
             }
