@@ -186,7 +186,7 @@ namespace ForceView.Tests
                 c.Learned -= handler;
         }
 
-        private IChannelSettings DeviceSettings(int number)
+        private IChannelSettings ChannelSettingsOnDevice(int number)
         {
             return Channel(number).ReadChannelSettings();
         }
@@ -322,7 +322,7 @@ namespace ForceView.Tests
 
                     Func<IChannelSettings, bool> written = cs => region == "_tsRegionsH" ? cs.AreaLimitLower == lower && cs.AreaLimitUpper == upper : cs.AFactLimit1 == lower && cs.AFactLimit2 == upper;
                     Ui.WaitFor(() => written(channel.Memory.ChannelSettings));
-                    Assert.True(written(DeviceSettings(1)));
+                    Assert.True(written(ChannelSettingsOnDevice(1)));
                     Assert.Empty(Ui.Run(() => curve.Controls.OfType<Button>().ToArray()));
                 }
             }
@@ -334,7 +334,7 @@ namespace ForceView.Tests
             TrendGraph trend = Channel(1).Trends[0];
             var state = (TrendGraphState)trend.State;
             Ui.WaitFor(() => state.Readings.Count > 0 && state.Positions.UpperPixelCount > 0);
-            uint before = DeviceSettings(1).TolGPeakUpper;
+            uint before = ChannelSettingsOnDevice(1).TolGPeakUpper;
             Ui.Post(() => Drag(trend, trend.Width / 2, (int)(state.Positions.TargetPosition - state.Positions.UpperPixelCount), 0, -20));
             return before;
         }
@@ -353,9 +353,9 @@ namespace ForceView.Tests
                 Ui.AnswerMessage(DialogResult.Yes);
 
                 Ui.WaitFor(() => Channel(1).Memory.ChannelSettings.TolGPeakUpper != before);
-                Assert.Equal(Channel(1).Memory.ChannelSettings.TolGPeakUpper, DeviceSettings(1).TolGPeakUpper);
+                Assert.Equal(Channel(1).Memory.ChannelSettings.TolGPeakUpper, ChannelSettingsOnDevice(1).TolGPeakUpper);
                 form = OpenConfig(out pages);
-                Assert.Equal(DeviceSettings(1).TolGPeakUpper / 10m, Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh").Value));
+                Assert.Equal(ChannelSettingsOnDevice(1).TolGPeakUpper / 10m, Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh").Value));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
             }
         }
@@ -374,7 +374,7 @@ namespace ForceView.Tests
                 Assert.Contains("may not", Ui.AnswerMessage());
 
                 Ui.WaitFor(() => !Channel(1).Trends[0].IsDragging);
-                Assert.Equal(before, DeviceSettings(1).TolGPeakUpper);
+                Assert.Equal(before, ChannelSettingsOnDevice(1).TolGPeakUpper);
                 Assert.False(Ui.Run(() => Channel(1).Trends[0].IsDraggingCommitted));
             }
         }
@@ -463,8 +463,8 @@ namespace ForceView.Tests
                 string chopStation = Ui.Run(() => Ui.Find<Label>(pages["MachineInterfaceControl"], "_lblChopperStation").Text);
                 Assert.Contains(Ui.ExportCsv(form), line => line.Contains(chopStation));
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
-                Assert.Equal(75u, DeviceSettings(1).TolGPeakUpper);
-                Assert.True(DeviceSettings(1).BasicModeEnabled);
+                Assert.Equal(75u, ChannelSettingsOnDevice(1).TolGPeakUpper);
+                Assert.True(ChannelSettingsOnDevice(1).BasicModeEnabled);
             }
         }
 
@@ -488,7 +488,7 @@ namespace ForceView.Tests
                 Assert.DoesNotContain("SignatureAnalysisControl", pages.Keys);
                 Assert.Contains(Ui.ExportCsv(form), line => line.Contains(Program.RM.GetString("IO_OS_ExtraFunction")));
                 Apply(form);
-                Assert.Equal(10, DeviceSettings(1).PeakSampsToAvg);
+                Assert.Equal(10, ChannelSettingsOnDevice(1).PeakSampsToAvg);
                 Assert.Equal(65535u, model.ReadDeviceSettings().LearnTimeout);
             }
         }
@@ -509,7 +509,7 @@ namespace ForceView.Tests
                 Ui.AnswerMessage();
                 Ui.Run(() => Get<Button>(form, "_btnCancel").PerformClick());
                 Assert.True(File.Exists(file));
-                Assert.NotEqual(85u, DeviceSettings(1).TolGPeakUpper);
+                Assert.NotEqual(85u, ChannelSettingsOnDevice(1).TolGPeakUpper);
 
                 form = OpenConfig(out pages);
                 high = Ui.Run(() => Ui.Find<NumericUpDown>(pages["GrossTolerancesControl"], "_numPeakHigh"));
@@ -520,7 +520,7 @@ namespace ForceView.Tests
                 Assert.Equal(8.5m, Ui.Run(() => high.Value));
                 Apply(form);
 
-                Assert.Equal(85u, DeviceSettings(1).TolGPeakUpper);
+                Assert.Equal(85u, ChannelSettingsOnDevice(1).TolGPeakUpper);
             }
             File.Delete(file);
         }
@@ -548,7 +548,7 @@ namespace ForceView.Tests
             string file = Path.Combine(Path.GetTempPath(), "Crimp" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".settings");
             using (ConnectEthernet())
             {
-                IChannelSettings cs = DeviceSettings(1);
+                IChannelSettings cs = ChannelSettingsOnDevice(1);
                 cs.TolGPeakUpper = 123;
                 CfmFiles.SaveSettings(file, CfmType.Cfm4000, null, cs, Channel(1).Memory.HardwareSettings, _model.Memory.DeviceSettings);
                 Post("_tsProfile");
@@ -558,7 +558,7 @@ namespace ForceView.Tests
                 Ui.AnswerMessage(DialogResult.Yes);
 
                 Assert.Equal("The profile was written to the device.", Ui.AnswerMessage());
-                Assert.Equal(123u, DeviceSettings(1).TolGPeakUpper);
+                Assert.Equal(123u, ChannelSettingsOnDevice(1).TolGPeakUpper);
                 Assert.Equal(Path.GetFileNameWithoutExtension(file), Ui.Run(() => Channel(1).ProfileName));
                 Ui.Run(() => Channel(1).ProfileName = Channel(1).Registry.ProfilePath = "");
             }
