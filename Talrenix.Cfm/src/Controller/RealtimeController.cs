@@ -731,7 +731,6 @@ namespace Talrenix.Cfm.Controller
                     // views loads the configurations into the detailed view.
                     RealtimeLoaded(time, description);
                     InitializeRealtimeControls();
-                    _txtTimestamp.Text = time.ToString();
                 }
             }
         }

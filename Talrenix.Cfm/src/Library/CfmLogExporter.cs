@@ -203,10 +203,7 @@ namespace Talrenix.Cfm.Library
         while (current < _count)
         {
           if (!running)
-          {
-            stream.Close();
             return;
-          }
 
           CfmLogEntry cle = _entries[current];
 
@@ -257,7 +254,6 @@ namespace Talrenix.Cfm.Library
 
           current++;
         }
-        stream.Close();
       }
       catch (Exception)
       {
