@@ -165,10 +165,23 @@ namespace ForceView.Tests
                 db.QueueRemove(db.Users.Single(u => u.Username == "anna"));
             }
 
-            using (var db = new CfmUserDatabase(path))
+            // The calibration user's password is the setting's, in its own case.
+            string calibration = CfmSettings.Instance.CalibrationPassword;
+            CfmSettings.Instance.CalibrationPassword = "Bench-7";
+            try
             {
-                Assert.Null(db.GetUser("anna"));
-                Assert.Equal(2, db.Users.Count);
+                using (var db = new CfmUserDatabase(path))
+                {
+                    Assert.Null(db.GetUser("anna"));
+                    Assert.Equal(2, db.Users.Count);
+                    Assert.Same(db.CalibUser, db.GetUser(CfmUser.CalibUsername, "Bench-7"));
+                    Assert.Null(db.GetUser(CfmUser.CalibUsername, "BENCH-7"));
+                    Assert.Null(db.GetUser(CfmUser.CalibUsername, calibration));
+                }
+            }
+            finally
+            {
+                CfmSettings.Instance.CalibrationPassword = calibration;
             }
         }
 

@@ -347,6 +347,7 @@ namespace Talrenix.Cfm.Library
 			this.AlignmentHeight = true;
 			this.AutoScaleHeight = true;
 			this.LineThickness = 1;
+			this.CalibrationPassword = "CALIBRATION_PASSWORD";
 
 			Reload();
 		}
@@ -362,6 +363,8 @@ namespace Talrenix.Cfm.Library
 		public bool XGrid;
 		public bool AutoScaleHeight;
 		public int LineThickness;
+		/// <summary>The password of the built-in calibration user, compared case-sensitively.</summary>
+		public string CalibrationPassword;
 	}
 
 	public static class ForceViewRegistry

@@ -56,7 +56,7 @@ namespace Talrenix.Cfm.Library
 				base.Commit();
 			}
 
-			string[] temp = new string[] { "calibrate", "CALIBRATION_PASSWORD" };
+			string[] temp = new string[] { "calibrate", CfmSettings.Instance.CalibrationPassword };
 			object[] temp2 = temp;
 
 			this.CalibUser = CfmUser.GenerateUser(temp2);
@@ -163,7 +163,7 @@ namespace Talrenix.Cfm.Library
 			bool isCalibUser = false;
 
 			if (!String.IsNullOrEmpty(username) && String.Compare(username, "calibrate", true) == 0 &&
-				!string.IsNullOrEmpty(password) && String.Compare(password, "CALIBRATION_PASSWORD", true) == 0)
+				!string.IsNullOrEmpty(password) && String.Compare(password, CalibUser.Password, false) == 0)
 			{
 
 				isCalibUser = true;
