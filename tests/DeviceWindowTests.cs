@@ -487,8 +487,10 @@ namespace ForceView.Tests
                 Assert.Contains("RegionAnalysisControl", pages.Keys);
                 Assert.DoesNotContain("SignatureAnalysisControl", pages.Keys);
                 Assert.Contains(Ui.ExportCsv(form), line => line.Contains(Program.RM.GetString("IO_OS_ExtraFunction")));
+                Ui.Run(() => Ui.Find<NumericUpDown>(pages["RegionAnalysisControl"], "_numHCutoff1").Value = 12);
                 Apply(form);
                 Assert.Equal(10, ChannelSettingsOnDevice(1).PeakSampsToAvg);
+                Assert.Equal(12, ChannelSettingsOnDevice(1).AreaLimitLower);
                 Assert.Equal(65535u, model.ReadDeviceSettings().LearnTimeout);
             }
         }

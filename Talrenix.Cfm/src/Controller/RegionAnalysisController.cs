@@ -219,8 +219,7 @@ namespace Talrenix.Cfm.Controller
                 // fields are ushort.
                 cs.AFactLimit1 = (ushort)Math.Round(_numVCutoff1.Value);
                 cs.AFactLimit2 = (ushort)Math.Round(_numVCutoff2.Value);
-                // The lower area limit is always written as 0, whatever the H1 control shows.
-                cs.AreaLimitLower = 0;
+                cs.AreaLimitLower = (ushort)Math.Round(_numHCutoff1.Value);
                 cs.AlignmentHeight = (ushort)Math.Round(_numHeight.Value);
                 cs.AreaLimitUpper = (ushort)Math.Round(_numHCutoff2.Value);
                 cs.PeakSampsToAvg = (ushort)Math.Round(_numSamples.Value);
