@@ -262,6 +262,16 @@ namespace ForceView.Tests
             Assert.Equal("Fast", second.ProfileName.Name);
             Assert.Equal(77u, second.ProfileConfig.Settings.TolGPeakUpper);
             Assert.Equal("Slow", _model.ReadProfile(3).ProfileName.Name);
+
+            // A list of fewer than fifteen profiles is saved too.
+            string shortList = Path.Combine(dir, "three.profiles"), again = Path.Combine(dir, "again.profiles");
+            CfmFiles.SaveProfiles(new[] { _model.ReadProfile(1), second, _model.ReadProfile(3) }, shortList);
+            Ui.Post(() => Field<ToolStripButton>(pf, "_tsLoadList").PerformClick());
+            Ui.AnswerFileDialog(shortList);
+            Ui.WaitFor(() => names().Length == 3);
+            Ui.Post(() => Field<ToolStripButton>(pf, "_tsSaveList").PerformClick());
+            Ui.AnswerFileDialog(again);
+            Ui.WaitFor(() => File.Exists(again));
             Ui.Run(() => pf.Close());
             Directory.Delete(dir, true);
         }

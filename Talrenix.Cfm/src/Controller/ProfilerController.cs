@@ -348,9 +348,7 @@ namespace Talrenix.Cfm.Controller
 
 		private void OnSaveList(object sender, EventArgs e)
 		{
-			// A list is saved only when at least 15 entries are present; fewer is reported as an
-			// empty list.
-			if (_entries == null || _entries.Length < 15)
+			if (_entries == null || _entries.Length == 0)
 			{
 				MessageBox.Show(CfmOps.RM.GetString("PT_msgEmptyList"), "", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 				return;
