@@ -149,6 +149,17 @@ namespace ForceView.Tests
             UserEditForm edit = Ui.WaitForForm<UserEditForm>();
             Ui.Post(Ui.Find<Button>(edit, "_btnOK").PerformClick);
             Assert.Equal("The user name cannot be empty.", Ui.AnswerMessage());
+            // A dialog cancelled after a failed check hands back no edits.
+            Ui.Run(() => Ui.Find<TextBox>(edit, "txtUsername").Text = "operator");
+            Ui.Run(() => edit.ValidateChildren());
+            Ui.Post(Ui.Find<Button>(edit, "_btnOK").PerformClick);
+            Assert.Equal("The password cannot be empty.", Ui.AnswerMessage());
+            Ui.Run(() => Ui.Find<Button>(edit, "_btnCancel").PerformClick());
+            Ui.WaitFor(() => edit.IsDisposed);
+            Assert.Equal("", edit.CfmUser.Username);
+
+            Ui.Post(Ui.Find<Button>(manager, "_btnAdd").PerformClick);
+            edit = Ui.WaitForForm<UserEditForm>();
             Ui.Run(() =>
             {
                 Ui.Find<TextBox>(edit, "txtUsername").Text = "operator";

@@ -56,19 +56,19 @@ namespace ForceView
 
         private void OnOK(object sender, EventArgs e)
         {
-            // Commit runs first because CfmUser returns the original, which holds the typed values
-            // only after Commit. The original is therefore updated even when a check below fails.
-            _up.Commit();
-            if ( string.IsNullOrEmpty(CfmUser.Username) )
+            // The checks read the edits, which Commit copies into the original only once both
+            // pass, so a dialog cancelled after a failed check leaves the original unchanged.
+            if ( string.IsNullOrEmpty(_up.EditedUser.Username) )
             {
                 CfmMessages.UsernameEmpty();
             }
-            else if ( string.IsNullOrEmpty(CfmUser.Password) )
+            else if ( string.IsNullOrEmpty(_up.EditedUser.Password) )
             {
                 CfmMessages.PasswordEmpty();
             }
             else
             {
+                _up.Commit();
                 // The OK button has no designer DialogResult. A failed check leaves the dialog
                 // open.
                 DialogResult = DialogResult.OK;

@@ -82,6 +82,14 @@ namespace ForceView
             get { return _original; }
         }
 
+        /// <summary>
+        /// The clone that holds the edits until Commit.
+        /// </summary>
+        public CfmUser EditedUser
+        {
+            get { return _user; }
+        }
+
         public void Commit()
         {
             // Copies into the existing object rather than replacing it. Anyone holding the
