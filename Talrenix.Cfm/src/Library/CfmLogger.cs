@@ -148,9 +148,11 @@ namespace Talrenix.Cfm.Library
 				}
 
 				// Comments are applied after parsing because they may name entries that are read
-				// later. An index beyond the list throws, and the catch below swallows that error.
+				// later. A comment naming an entry beyond the list is skipped, so the rest still
+				// apply.
 				foreach (int i in comments.Keys)
-					entries[i].Comment = comments[i];
+					if (i < entries.Count)
+						entries[i].Comment = comments[i];
 			}
 			catch { }
 
