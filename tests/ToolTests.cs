@@ -176,10 +176,12 @@ namespace ForceView.Tests
                 list.Items.Cast<ListViewItem>().First(i => i.Text == "operator").Selected = true;
                 Ui.Find<Button>(manager, "_btnEdit").PerformClick();
                 Ui.Find<CheckBox>(manager, "chkCounters").CheckState = CheckState.Checked;
+                Ui.Find<TextBox>(manager, "txtUsername").Text = "packer";
                 // Leaving the password box untouched, as tabbing through it does, keeps the password.
                 manager.ValidateChildren();
                 Ui.Find<Button>(manager, "_btnEditApply").PerformClick();
             });
+            Assert.Equal(new[] { "admin", "default", "packer" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
             foreach (string user in new[] { "admin", "default" })
             {
                 Ui.Run(() => list.Items.Cast<ListViewItem>().First(i => i.Text == user).Selected = true);
@@ -190,13 +192,13 @@ namespace ForceView.Tests
             Ui.Run(() => Ui.Find<Button>(manager, "_btnClose").PerformClick());
             Ui.WaitFor(() => manager.IsDisposed);
 
-            SignIn("operator", "op");
+            SignIn("packer", "op");
             Assert.True(Ui.Run(() => Program.User.Learn && Program.User.Counters && !Program.User.Configuration));
-            Assert.Contains("operator", Ui.Run(() => _main.Text));
+            Assert.Contains("packer", Ui.Run(() => _main.Text));
             Ui.Run(Ui.Menu("File", Program.RM.GetString("MDI_SignOut")).PerformClick);
             Assert.Equal(CfmUser.DefaultUsername, Ui.Run(() => Program.User.Username));
 
-            SignIn("operator", "op");
+            SignIn("packer", "op");
             Ui.Run(() => Program.IdleTimer.Interval = 300);
             try
             {
@@ -211,13 +213,13 @@ namespace ForceView.Tests
             AnswerSignIn("admin", AdminPassword);
             manager = Ui.WaitForForm<UserManager>();
             list = Ui.Find<ListView>(manager, "_listview");
-            Ui.Run(() => list.Items.Cast<ListViewItem>().First(i => i.Text == "operator").Selected = true);
+            Ui.Run(() => list.Items.Cast<ListViewItem>().First(i => i.Text == "packer").Selected = true);
             Ui.Post(Ui.Find<Button>(manager, "_btnRemove").PerformClick);
             Ui.AnswerMessage(DialogResult.Yes);
-            Ui.WaitFor(() => list.Items.Cast<ListViewItem>().All(i => i.Text != "operator"));
+            Ui.WaitFor(() => list.Items.Cast<ListViewItem>().All(i => i.Text != "packer"));
             Ui.Run(() => Ui.Find<Button>(manager, "_btnClose").PerformClick());
             Ui.WaitFor(() => manager.IsDisposed);
-            Assert.Null(Ui.Run(() => Program.UserDatabase.GetUser("operator")));
+            Assert.Null(Ui.Run(() => Program.UserDatabase.GetUser("packer")));
         }
 
         [Fact]

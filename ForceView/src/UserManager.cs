@@ -181,13 +181,16 @@ namespace ForceView
         #region Callbacks
 
         /// <summary>
-        /// Order matters. Commit copies the edits into the database's user object, the update is
-        /// queued, and then the user is reloaded and edit mode ends.
+        /// Order matters. The stored name is kept, Commit copies the edits into the database's
+        /// user object, the update is queued under the stored name, and then the user is
+        /// reloaded and edit mode ends.
         /// </summary>
         private void OnEditApply(object sender, EventArgs e)
         {
+            string username = _usercontrol.CfmUser.Username;
             _usercontrol.Commit();
-            _db.QueueUpdate(_usercontrol.CfmUser);
+            _db.QueueUpdate(_usercontrol.CfmUser, username);
+            _listview.Items[_oldindex].Text = _usercontrol.CfmUser.Username;
             OnEditCancel(null, null);
         }
 

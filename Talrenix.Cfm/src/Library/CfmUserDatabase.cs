@@ -78,20 +78,23 @@ namespace Talrenix.Cfm.Library
 		}
 
 		/// <summary>
-		/// Updates the specified user's entries in the database.
+		/// Updates the specified user's entries in the database. A renamed user's row is found
+		/// by username, the name it is stored under, and gets the new name last.
 		/// </summary>
-		public void QueueUpdate(CfmUser user)
+		public void QueueUpdate(CfmUser user, string username = null)
 		{
-			string target = user.Username;
+			string target = username ?? user.Username;
 
 			IDbCommand[] commands = new IDbCommand[]
 			{
+				connection.CreateCommand(),
 				connection.CreateCommand(),
 				connection.CreateCommand()
 			};
 
 			DbMethods.SetUpdate(commands[0], TableName, "Password", user.Password, "Username", target);
 			DbMethods.SetUpdate(commands[1], TableName, "Security", user.GenerateString(), "Username", target);
+			DbMethods.SetUpdate(commands[2], TableName, "Username", user.Username, "Username", target);
 
 			foreach (IDbCommand c in commands)
 			{
