@@ -456,7 +456,11 @@ namespace ForceView.Tests
                 Ui.WaitFor(() => Item("_tsStatusLabel").Text == Program.RM.GetString("msg_SettingsWritten"));
 
                 // The dialog shows the settings read back; basic mode is shown device-wide from whichever
-                // channel's settings came last, so the device's channel 1 is asked for it.
+                // channel's settings came last, so the device's channel 1 is asked for it. A chopper
+                // station of 0 leaves its box empty, and the export still writes its row.
+                HardwareSettings hardware = Channel(1).ReadHardwareSettings();
+                hardware.ChopStation = 0;
+                Assert.True(Channel(1).CfmModel.Write(hardware));
                 form = OpenConfig(out pages);
                 foreach (var change in Changes.Where(c => c.Key != "BasicAdvancedControl"))
                     Assert.Equal(change.Value.Item2, Ui.Run(() => ValueOf(Ui.Find<Control>(pages[change.Key], change.Value.Item1))));

@@ -280,7 +280,8 @@ namespace Talrenix.Cfm.Controller
         {
             string[,] main = new string[10, 2];
             // Each row calls SelectedItem.ToString(), so a combo box with no selection throws
-            // here.
+            // here; only the chopper station, which a stored station of 0 leaves empty, is
+            // written as an empty value instead.
             main[0, 0] = _grpOKRelay.Text + ' ' + _lblOKRelay.Text; main[0, 1] = _cbOKRelay.SelectedItem.ToString();
             main[1, 0] = _grpOKRelay.Text + ' ' + _lblOKState.Text; main[1, 1] = _cbOKState.SelectedItem.ToString();
             main[2, 0] = _grpOKRelay.Text + ' ' + _lblOKDelay.Text; main[2, 1] = _numOKDelay.Value.ToString();
@@ -296,7 +297,7 @@ namespace Talrenix.Cfm.Controller
             if (_grpAux.Parent == null) return main;
             string[,] second = new string[11, 2];
             second[0, 0] = _grpChopper.Text + ' ' + _lblChopperRelay.Text; second[0, 1] = _cbChopperRelay.SelectedItem.ToString();
-            second[1, 0] = _grpChopper.Text + ' ' + _lblChopperStation.Text; second[1, 1] = _cbChopperStation.SelectedItem.ToString();
+            second[1, 0] = _grpChopper.Text + ' ' + _lblChopperStation.Text; second[1, 1] = System.Convert.ToString(_cbChopperStation.SelectedItem);
             second[2, 0] = _grpChopper.Text + ' ' + _lblChopperDelay.Text; second[2, 1] = _numChopperDelay.Value.ToString();
             second[3, 0] = _grpChopper.Text + ' ' + _lblChopperDuration.Text; second[3, 1] = _numChopperDuration.Value.ToString();
             second[4, 0] = _grpChopper.Text + ' ' + _chkChopRun.Text; second[4, 1] = _chkChopRun.Checked.ToString();
